@@ -37,7 +37,7 @@ namespace MiveTra.Utils
         /// Only 0 and false, in any letter case, give false; a null node, a missing attribute or
         /// any other text, including an empty value, gives true.
         /// </summary>
-        public static bool GetBoolFromAttribute(XmlNode x, string attr)
+        public static bool GetBoolFromAttribute(this XmlNode x, string attr)
         {
             if (x != null) { 
                 XmlAttribute xa = x.Attributes[attr];
@@ -64,7 +64,7 @@ namespace MiveTra.Utils
         /// <param name="x">Xml node to set the boolean value</param>
         /// <param name="attr">Name of the attribute</param>
         /// <param name="value">boolean value</param>
-        public static void SetBoolToAttribute(XmlNode x, string attr, bool value)
+        public static void SetBoolToAttribute(this XmlNode x, string attr, bool value)
         {
             // bool.ToString writes True or False, which the getter reads back through its
             // lower-case match; nothing is written when the attribute does not exist.
@@ -78,7 +78,7 @@ namespace MiveTra.Utils
         /// <param name="attr">Name of the attribute containing an address</param>
         /// <param name="def">Default value</param>
         /// <returns>Address</returns>
-        public static ushort GetAddress(XmlNode x, string attr, ushort def = 0)
+        public static ushort GetAddress(this XmlNode x, string attr, ushort def = 0)
         {
             // An empty, missing or non-numeric attribute, or a number outside 0 to 65535, fails
             // TryParse and returns def.
@@ -93,7 +93,7 @@ namespace MiveTra.Utils
         /// the try and the value is dropped without notice. SetS16, SetU32 and the scalar SetS32
         /// follow the same rule.
         /// </summary>
-        public static void SetU16(XmlNode x, string attr, ushort value)
+        public static void SetU16(this XmlNode x, string attr, ushort value)
         {
             try
             {
@@ -104,7 +104,7 @@ namespace MiveTra.Utils
             }
         }
 
-        public static short GetS16(XmlNode x, string attr, short def = 0)
+        public static short GetS16(this XmlNode x, string attr, short def = 0)
         {
             if (short.TryParse(GetAttribute(x, attr), out short value))
                 return value;
@@ -112,7 +112,7 @@ namespace MiveTra.Utils
             return def;
         }
 
-        public static void SetS16(XmlNode x, string attr, short value)
+        public static void SetS16(this XmlNode x, string attr, short value)
         {
             try
             {
@@ -127,7 +127,7 @@ namespace MiveTra.Utils
         /// Accepts decimal text, or hexadecimal with a 0x prefix in either case: 0x1F is
         /// upper-cased to 0X1F, stripped to 1F and parsed as 31. Anything unparsable returns def.
         /// </summary>
-        public static uint GetU32(XmlNode x, string attr, uint def = 0)
+        public static uint GetU32(this XmlNode x, string attr, uint def = 0)
         {
             uint val = def;
             // GetAttribute returns an empty string rather than null for a missing attribute, so
@@ -147,7 +147,7 @@ namespace MiveTra.Utils
             return val;
         }
 
-        public static void SetU32(XmlNode x, string attr, uint value)
+        public static void SetU32(this XmlNode x, string attr, uint value)
         {
             try
             {
@@ -158,7 +158,7 @@ namespace MiveTra.Utils
             }
         }
 
-        public static int GetS32(XmlNode x, string attr, int def)
+        public static int GetS32(this XmlNode x, string attr, int def)
         {
             if (int.TryParse(GetAttribute(x, attr), out int value))
                 return value;
@@ -166,7 +166,7 @@ namespace MiveTra.Utils
             return def;
         }
 
-        public static void SetS32(XmlNode x, string attr, int value)
+        public static void SetS32(this XmlNode x, string attr, int value)
         {
             try
             {
@@ -182,7 +182,7 @@ namespace MiveTra.Utils
         /// empty value or any entry that is not an integer makes the whole result null rather than
         /// a partial array.
         /// </summary>
-        public static int[] GetS32(XmlNode x, string attr)
+        public static int[] GetS32(this XmlNode x, string attr)
         {
             try
             {
@@ -204,7 +204,7 @@ namespace MiveTra.Utils
         /// Writes the format the array getter reads; a null array or a missing attribute leaves the
         /// node unchanged.
         /// </summary>
-        public static void SetS32(XmlNode x, string attr, int[] value)
+        public static void SetS32(this XmlNode x, string attr, int[] value)
         {
             try
             {
@@ -223,14 +223,14 @@ namespace MiveTra.Utils
         /// <summary>
         /// Reads with the German culture, so 2,5 gives 2.5; empty or unparsable text returns def.
         /// </summary>
-        public static double GetDouble(XmlNode x, string attr, double def = 0)
+        public static double GetDouble(this XmlNode x, string attr, double def = 0)
         {
             if (double.TryParse(GetAttribute(x, attr), NumberStyles.Any, DefaultCulture.NumberFormat, out double value))
                 return (value);
             return def;
         }
 
-        public static void SetDouble(XmlNode x, string attr, double value)
+        public static void SetDouble(this XmlNode x, string attr, double value)
         {
             try
             {
@@ -241,14 +241,14 @@ namespace MiveTra.Utils
             }
         }
 
-        public static decimal GetDecimal(XmlNode x, string attr, decimal def = 0)
+        public static decimal GetDecimal(this XmlNode x, string attr, decimal def = 0)
         {
             if (decimal.TryParse(GetAttribute(x, attr), NumberStyles.Any, DefaultCulture.NumberFormat, out decimal value))
                 return (value);
             return def;
         }
 
-        public static void SetDecimal(XmlNode x, string attr, decimal value)
+        public static void SetDecimal(this XmlNode x, string attr, decimal value)
         {
             try
             {
@@ -265,7 +265,7 @@ namespace MiveTra.Utils
         /// <param name="x">Xml node to be read</param>
         /// <param name="attr">Name of the attibut containing the list</param>
         /// <returns>Array of double</returns>
-        public static double[] GetDoubles(XmlNode x, string attr)
+        public static double[] GetDoubles(this XmlNode x, string attr)
         {
             // A missing or empty attribute returns null. Unlike the integer list, one bad entry
             // does not void the result: 1,5;x;3 gives {1.5, 0, 3}.
@@ -295,7 +295,7 @@ namespace MiveTra.Utils
         /// <param name="x">Xml node to set the attribute</param>
         /// <param name="attr">Name of the attribute</param>
         /// <param name="values">Array of values</param>
-        public static void SetDoubles(XmlNode x, string attr, double[] values)
+        public static void SetDoubles(this XmlNode x, string attr, double[] values)
         {
             // A null array writes nothing; values are formatted with the German culture in the
             // form GetDoubles parses, and a missing attribute is ignored.
@@ -324,7 +324,7 @@ namespace MiveTra.Utils
         /// <param name="attr">Name of the attribute</param>
         /// <param name="def">Two-dimensional array. if no attribute found, return this array</param>
         /// <returns>Two-dimensional array</returns>
-        public static double[,] GetValueTable(XmlNode x, string attr, double[,] def = null)
+        public static double[,] GetValueTable(this XmlNode x, string attr, double[,] def = null)
         {
             // Splits rows on '|' and cells on ';', sizing every row by the first row's cell count:
             // 1,5;2|3;4 becomes {{1.5, 2}, {3, 4}}, and a shorter later row leaves its missing
@@ -363,7 +363,7 @@ namespace MiveTra.Utils
         /// <param name="x">Xml node containing the attribute</param>
         /// <param name="attr">Name of the attribute</param>
         /// <param name="values">Two-dimensional array of the table</param> 
-        public static void SetValueTable(XmlNode x, string attr, double[,] values)
+        public static void SetValueTable(this XmlNode x, string attr, double[,] values)
         {
             // Cells are written with G7, seven significant digits in German format, so 1.23456789
             // is stored as 1,234568 and reads back with its later digits lost. The table is
@@ -397,7 +397,7 @@ namespace MiveTra.Utils
         /// go through Convert.ToUInt16, so a non-numeric or out-of-range cell throws to the caller
         /// instead of falling back. A missing or empty attribute returns null.
         /// </summary>
-        public static ushort[,] GetAddressTable(XmlNode x)
+        public static ushort[,] GetAddressTable(this XmlNode x)
         {
             XmlNode xml_attr = x.Attributes.GetNamedItem(XmlAttributeNames.Address);
             ushort[,] ret = null;
@@ -423,7 +423,7 @@ namespace MiveTra.Utils
         /// type attribute returns null; if a lookup throws after the array is created, the array is
         /// returned with the remaining slots at the enum's default value.
         /// </summary>
-        public static DataTypes[] GetDataTypes(XmlNode x)
+        public static DataTypes[] GetDataTypes(this XmlNode x)
         {
             DataTypes[] dataTypes = null;
             try
@@ -446,7 +446,7 @@ namespace MiveTra.Utils
         /// </summary>
         /// <param name="x">Xml node with a attribute of the name 'type'</param>
         /// <returns>Datatype from enum 'DataTypes'</returns>
-        public static DataTypes GetDataType(XmlNode x)
+        public static DataTypes GetDataType(this XmlNode x)
         {
             // Any failure, including a node without a type attribute, falls back to DataTypes.s16.
             try
@@ -465,7 +465,7 @@ namespace MiveTra.Utils
         /// <param name="x">Xml node, must have a expression of {uri}[@lang] as subnode</param>
         /// <param name="uri">Uri string of the expression</param>
         /// <returns>Uri</returns>
-        public static Uri GetUriFromSubnode(XmlNode x, string uri)
+        public static Uri GetUriFromSubnode(this XmlNode x, string uri)
         {
             // Prefers the subnode whose lang attribute matches the current culture's two-letter
             // code, then the first subnode of that name; text that Uri cannot parse, such as a
@@ -496,7 +496,7 @@ namespace MiveTra.Utils
         /// </summary>
         /// <param name="x">Xml node inside a controlconfig</param>
         /// <returns>Identification string</returns>
-        public static string GetId(XmlNode x)
+        public static string GetId(this XmlNode x)
         {
             // Returns null both for a null node and for a node without an id attribute.
             if (x == null)
@@ -539,7 +539,7 @@ namespace MiveTra.Utils
         /// </summary>
         /// <param name="x">Xml node</param>
         /// <returns>Inner text of the node</returns>
-        public static string GetInnerText(XmlNode x)
+        public static string GetInnerText(this XmlNode x)
         {
             return GetContent(x, "");
         }
@@ -551,7 +551,7 @@ namespace MiveTra.Utils
         /// <param name="attr">Name of the attribute</param>
         /// <param name="def">Default value, if not available</param>
         /// <returns>String with the values of the inner attribute</returns>
-        public static string GetAttribute(XmlNode x, string attr, string def = "")
+        public static string GetAttribute(this XmlNode x, string attr, string def = "")
         {
             // x?.Attributes[attr] is null for a null node or a missing attribute, and GetContent
             // then returns def.
@@ -562,7 +562,7 @@ namespace MiveTra.Utils
         /// Never creates an attribute: a null node or a missing attribute leaves the document
         /// unchanged, so every attribute to be saved must already be present.
         /// </summary>
-        public static void SetAttribute(XmlNode x, string attname, string val)
+        public static void SetAttribute(this XmlNode x, string attname, string val)
         {
             XmlAttribute xa = x?.Attributes[attname];
             if (xa != null)
@@ -576,7 +576,7 @@ namespace MiveTra.Utils
         /// <param name="subnode">Name of the subnode</param>
         /// <param name="def">Default string</param>
         /// <returns>String containing the inner text value</returns>
-        public static string GetInnerTextFromSubnode(XmlNode x, string subnode, string def = "")
+        public static string GetInnerTextFromSubnode(this XmlNode x, string subnode, string def = "")
         {
             // subnode is an XPath expression relative to x; no match, or whitespace-only text,
             // returns def.
@@ -590,7 +590,7 @@ namespace MiveTra.Utils
         /// <param name="subnode">Name of the subnode</param> 
         /// <param name="attr">Name of the attribute to read</param>
         /// <returns>String containing the value of the read attribute</returns>
-        public static string GetAttributeFromSubnode(XmlNode x, string subnode, string attr)
+        public static string GetAttributeFromSubnode(this XmlNode x, string subnode, string attr)
         {
             // Returns an empty string when the node, the subnode or the attribute is missing.
             return GetContent(x?.SelectSingleNode(subnode)?.Attributes?[attr]);
@@ -602,7 +602,7 @@ namespace MiveTra.Utils
         /// <param name="x">Xml node</param>
         /// <param name="attr">Name of the attribute to read</param>
         /// <param name="val">value of the attribute</param>
-        public static void SetAttributeToSubnode(XmlNode x, string subnode, string attr, string val)
+        public static void SetAttributeToSubnode(this XmlNode x, string subnode, string attr, string val)
         {
             // A missing subnode or attribute throws inside the try, so the write is dropped
             // without notice.
@@ -620,7 +620,7 @@ namespace MiveTra.Utils
         /// <param name="x">Xml node containing the attribute with multiple values</param> 
         /// <param name="attr">Name of the attribute</param>
         /// <returns>Array of strings</returns>
-        public static string[] GetStringsFromAttribute(XmlNode x, string attr)
+        public static string[] GetStringsFromAttribute(this XmlNode x, string attr)
         {
             // Returns null for a null node or a missing attribute; an empty value gives a
             // one-element array holding an empty string.
@@ -632,7 +632,7 @@ namespace MiveTra.Utils
         /// </summary>
         /// <param name="x">Xml node containing the label node</param>
         /// <returns>Inner text of the label</returns>
-        public static string GetLabelFromSubnode(XmlNode x)
+        public static string GetLabelFromSubnode(this XmlNode x)
         {
             return GetLangInnerTextFromSubnode(x, "label");
         }
@@ -642,7 +642,7 @@ namespace MiveTra.Utils
         /// </summary>
         /// <param name="x">Xml node containing the text node</param>
         /// <returns>Inner text of the text node</returns>
-        public static string GetTextFromSubnode(XmlNode x)
+        public static string GetTextFromSubnode(this XmlNode x)
         {
             return GetLangInnerTextFromSubnode(x, "text");
         }
@@ -652,7 +652,7 @@ namespace MiveTra.Utils
         /// </summary>
         /// <param name="x">Xml node containing the address node</param>
         /// <returns>Inner text of the address node</returns>
-        public static string GetAddressFromSubnode(XmlNode x)
+        public static string GetAddressFromSubnode(this XmlNode x)
         {
             // Unlike label and text, the address subnode ignores the lang attribute and takes the
             // first match.
@@ -685,7 +685,7 @@ namespace MiveTra.Utils
         /// Adds one entry per matched subnode, null where the attribute is missing, so indexes stay
         /// aligned with the subnodes.
         /// </summary>
-        public static string[] GetAttributeValuesFromSubnodes(XmlNode x, string subnodename, string attributname)
+        public static string[] GetAttributeValuesFromSubnodes(this XmlNode x, string subnodename, string attributname)
         {
             List<string> strings = new List<string>();
             foreach (XmlNode node in x.SelectNodes(subnodename))
@@ -695,7 +695,7 @@ namespace MiveTra.Utils
             return strings.ToArray();
         }
 
-        public static string[] GetInnertextFromSubnodes(XmlNode x, string subnodename, string attributfilter = "")
+        public static string[] GetInnertextFromSubnodes(this XmlNode x, string subnodename, string attributfilter = "")
         {
             List<string> s = new List<string>();
             if (attributfilter != "")

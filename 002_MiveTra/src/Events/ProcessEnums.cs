@@ -1,0 +1,14 @@
+namespace MiveTra.Events
+{
+    public enum ProcessType
+    {
+        Bootloader,
+        Download,
+    }
+
+    public enum ProcessState
+    {
+        Start,
+        Stop,
+    }
+}

@@ -1,0 +1,13 @@
+namespace MiveTra.Net
+{
+    public enum UpdateState
+    {
+        NotChecked,
+        Current,
+        UpdateAvailable,
+        NewFile,
+        DowngradeAvailable,
+        UpdateDenied,
+        CheckFailed,
+    }
+}
