@@ -6,7 +6,7 @@ using System;
 
 namespace MiveTraControls
 {
-    internal interface IBaseControl
+    public interface IBaseControl
     {
         event EventHandler<EventArgs> ValueChanged;
 

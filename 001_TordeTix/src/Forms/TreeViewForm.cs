@@ -108,6 +108,23 @@ namespace TordeTix.Forms
       }
     }
 
+    private bool dataChanged;
+    /// <summary>
+    /// True while the workspace holds edits that are neither saved nor discarded.
+    /// </summary>
+    public bool DataChanged
+    {
+      get { return dataChanged; }
+      set
+      {
+        if (dataChanged != value)
+        {
+          dataChanged = value;
+          OnPropertyChanged("DataChanged");
+        }
+      }
+    }
+
     public System.Windows.Controls.TreeView Tree { get; set; }
 
     public IGroupNode TreeGroup { get; set; }
@@ -141,7 +158,7 @@ namespace TordeTix.Forms
     /// TreeViewItem; Timer under Inputs under Device gives "Device / Inputs / Timer". A null item
     /// gives an empty string.
     /// </summary>
-    private static string GetSelectedValuePath(System.Windows.Controls.TreeViewItem item)
+    protected static string GetSelectedValuePath(System.Windows.Controls.TreeViewItem item)
     {
       string path = $"{item?.Header}";
       while (item?.Parent != null && item?.Parent is System.Windows.Controls.TreeViewItem)

@@ -32,7 +32,7 @@ namespace TordeTix.Xml
         public void OnPropertyChanged([CallerMemberName] string propertyName = "")
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-            if (propertyName == nameof(Value))
+            if (propertyName == "Value")
             {
                 DeviceFile.Changed = AppStrings.FileChanged;
                 DeviceFile.Synchronized = AppStrings.NotSynchronized;
