@@ -2,13 +2,14 @@
  * "PDF / Drucken": writes the documentation of a device file into a PDF, a heading per group and
  * one line per value node (the nodes' GetDoc text), over the parameter, settings and documentation
  * trees and only for the nodes in the device's variants. The file is saved under DocumentsPath,
- * named after the device file, and opened with the shell.
+ * named after the device file, and opened with the shell. Windows' fonts are used under Windows;
+ * elsewhere the DejaVu Sans fonts are.
  */
 using MiveTra.Interfaces;
 using PdfSharp.Drawing;
+using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 using System.Diagnostics;
-using System.Drawing;
 using System.IO;
 using TordeTix.IO;
 
@@ -25,6 +26,8 @@ namespace TordeTix.App
 
         public static string WriteDeviceFile(IDeviceFile deviceFile)
         {
+            GlobalFontSettings.UseWindowsFontsUnderWindows = true;
+            GlobalFontSettings.FallbackFontResolver = GlobalFontSettings.FallbackFontResolver ?? new DejaVuFontResolver();
             var writer = new Writer();
             writer.Line($"{deviceFile.Label}", true);
             writer.Line(deviceFile.Text, false);
@@ -42,11 +45,18 @@ namespace TordeTix.App
             return file;
         }
 
+        private class DejaVuFontResolver : IFontResolver
+        {
+            public FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic) => new FontResolverInfo(bold ? "DejaVuSans-Bold" : "DejaVuSans");
+
+            public byte[] GetFont(string faceName) => File.ReadAllBytes($"/usr/share/fonts/truetype/dejavu/{faceName}.ttf");
+        }
+
         private class Writer
         {
             public readonly PdfDocument Document = new PdfDocument();
-            private readonly XFont font = new XFont(FontFamily.GenericSansSerif.Name, 10, XFontStyle.Regular);
-            private readonly XFont bold = new XFont(FontFamily.GenericSansSerif.Name, 11, XFontStyle.Bold);
+            private readonly XFont font = new XFont("Arial", 10, XFontStyleEx.Regular);
+            private readonly XFont bold = new XFont("Arial", 11, XFontStyleEx.Bold);
             private XGraphics graphics;
             private PdfPage page;
             private double y;
