@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using TordeTix.IO;
+using TordeTix.Xml;
+
+namespace TordeTix.Tests
+{
+    /// <summary>
+    /// Starts the stand-ins the jobs talk to: a device on a pseudo-terminal serial line (socat) or
+    /// in the network namespace "tordetix-sim", and the update server on this machine.
+    /// </summary>
+    public sealed class Rig : IDisposable
+    {
+        static int lineNumber = 40;
+        readonly List<Process> processes = new List<Process>();
+        public readonly List<string> Output = new List<string>();
+
+        public static string Here => AppDomain.CurrentDomain.BaseDirectory;
+        public static string UpdateFolder => Path.GetFullPath(Path.Combine(Here, "../../../../../stubs/UpdateServer/www"));
+
+        Process Start(string file, string args, string ready)
+        {
+            var p = new Process { StartInfo = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true } };
+            var started = new ManualResetEventSlim();
+            p.OutputDataReceived += (s, e) => { lock (Output) Output.Add(e.Data ?? ""); if (ready == null || e.Data?.Contains(ready) == true) started.Set(); };
+            p.Start();
+            p.BeginOutputReadLine();
+            processes.Add(p);
+            if (ready != null && !started.Wait(20000))
+                throw new TimeoutException($"{file} {args}");
+            return p;
+        }
+
+        /// <summary>
+        /// A device on a new serial line; returns the program's end of the line.
+        /// </summary>
+        public string SerialDevice(string fwid, string extra = "")
+        {
+            int n = Interlocked.Increment(ref lineNumber);
+            string port = $"/dev/ttyUSB{n}", device = Path.Combine(Path.GetTempPath(), $"tordetix-line{n}");
+            Start("socat", $"pty,raw,echo=0,link={port} pty,raw,echo=0,link={device}", null);
+            for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(device)); i++) Thread.Sleep(100);
+            Start("mono", $"{Path.Combine(Here, "DeviceSimulator.exe")} --serial {device} --fwid {fwid} {extra}", "ready");
+            return port;
+        }
+
+        /// <summary>
+        /// A device (or gateway) in the namespace tordetix-sim, found over UDP from this one.
+        /// </summary>
+        public void NetworkDevice(string fwid, string udp)
+        {
+            Start("ip", $"netns exec tordetix-sim mono {Path.Combine(Here, "DeviceSimulator.exe")} --tcp 10.77.0.2 --udp {udp} --fwid {fwid}", "ready");
+        }
+
+        public void UpdateServer(string folder)
+        {
+            Start("mono", $"{Path.Combine(Here, "UpdateServer.exe")} {folder}", "ready");
+        }
+
+        public void Dispose()
+        {
+            foreach (var p in processes)
+            {
+                try { p.Kill(); p.WaitForExit(2000); } catch { }
+            }
+            Thread.Sleep(200);
+        }
+
+        /// <summary>
+        /// Answers every message box that opens while action runs, and returns their texts.
+        /// </summary>
+        public static List<string> Answering(DialogResult answer, Action action)
+        {
+            var texts = new List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.Modal && form.GetType().Name.Contains("MessageBox"))
+                    {
+                        texts.Add(string.Join("\n", AllControls(form).Select(c => c.Text)));
+                        form.DialogResult = answer;
+                    }
+                }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Stop(); timer.Dispose(); }
+            return texts;
+        }
+
+        static IEnumerable<Control> AllControls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
+
+        /// <summary>
+        /// The search finds devices over the interface the settings name.
+        /// </summary>
+        public static void Connect(CommunicationInterface over)
+        {
+            var manager = DeviceManager.Instance;
+            XmlAppSettings.Instance.CommunicationInterface = (int)over;
+            manager.Transition(new Transition(null, manager.DeviceManagerStateStart));
+            manager.Search();
+        }
+
+        public static string State => DeviceManager.Instance.CurrentState.GetType().Name;
+    }
+}
