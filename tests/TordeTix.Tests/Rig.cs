@@ -43,7 +43,7 @@ namespace TordeTix.Tests
         {
             int n = Interlocked.Increment(ref lineNumber);
             string port = $"/dev/ttyUSB{n}", device = Path.Combine(Path.GetTempPath(), $"tordetix-line{n}");
-            Start("socat", $"pty,raw,echo=0,link={port} pty,raw,echo=0,link={device}", null);
+            Start("socat", $"pty,rawer,link={port} pty,rawer,link={device}", null);
             for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(device)); i++) Thread.Sleep(100);
             Start("mono", $"{Path.Combine(Here, "DeviceSimulator.exe")} --serial {device} --fwid {fwid} {extra}", "ready");
             return port;
@@ -84,7 +84,9 @@ namespace TordeTix.Tests
                 {
                     if (form.Modal && form.GetType().Name.Contains("MessageBox"))
                     {
-                        texts.Add(string.Join("\n", AllControls(form).Select(c => c.Text)));
+                        // Mono's message box draws its text itself and keeps it in a field.
+                        texts.Add(string.Join("\n", form.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form))));
                         form.DialogResult = answer;
                     }
                 }
@@ -94,6 +96,24 @@ namespace TordeTix.Tests
             return texts;
         }
 
+        /// <summary>
+        /// Shows the form in a window, as Main shows it in its workspace.
+        /// </summary>
+        public static void Show(Form form)
+        {
+            if (form.Parent == null)
+            {
+                var window = new Form { Width = 1000, Height = 700 };
+                form.Dock = DockStyle.Fill;
+                window.Controls.Add(form);
+                window.Show();
+            }
+            form.Show();
+            Application.DoEvents();
+        }
+
+        public static IEnumerable<T> Find<T>(Control c) => AllControls(c).OfType<T>();
+
         static IEnumerable<Control> AllControls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
 
         /// <summary>
@@ -102,9 +122,27 @@ namespace TordeTix.Tests
         public static void Connect(CommunicationInterface over)
         {
             var manager = DeviceManager.Instance;
+            GuardSignalForm();
             XmlAppSettings.Instance.CommunicationInterface = (int)over;
+            // Lines of earlier tests are gone, so every port is tried.
+            XmlAppSettings.Instance.ScanAllPorts = true;
             manager.Transition(new Transition(null, manager.DeviceManagerStateStart));
             manager.Search();
+        }
+
+        /// <summary>
+        /// SignalForm's state handler names the WPF parameter tree, so Mono cannot compile it:
+        /// it is taken off the manager here (SignalFormJoined runs its connected branch).
+        /// </summary>
+        static void GuardSignalForm()
+        {
+            var form = Forms.SignalForm.Instance;
+            var field = typeof(DeviceManager).GetField("StateChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            var handlers = (EventHandler<TransitionEventArgs>)field.GetValue(DeviceManager.Instance);
+            foreach (var handler in (handlers?.GetInvocationList() ?? new Delegate[0]).Where(h => h.Target == form).Cast<EventHandler<TransitionEventArgs>>())
+            {
+                DeviceManager.Instance.StateChanged -= handler;
+            }
         }
 
         public static string State => DeviceManager.Instance.CurrentState.GetType().Name;

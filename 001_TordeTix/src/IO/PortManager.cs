@@ -5,7 +5,6 @@
 using MiveTra.IO;
 using System.Collections.Generic;
 using System.IO.Ports;
-using System.Linq;
 
 namespace TordeTix.IO
 {
@@ -16,7 +15,7 @@ namespace TordeTix.IO
         public static void RescanPorts()
         {
             Ports.Clear();
-            foreach (string name in SerialPort.GetPortNames().Distinct().OrderBy(n => n))
+            foreach (string name in SerialPort.GetPortNames())
             {
                 string info = "";
                 Ftdi.IsFtdiPort(name, ref info);

@@ -239,6 +239,9 @@ namespace TordeTix.Xml
                         case ITimestampParNode n:
                             size += n.ReadByteSize;
                             break;
+                        case IDateTimeRtcParNode n:
+                            size += n.ReadByteSize;
+                            break;
                         case IDocParNode d:
                             break;
                         case IGroupNode n:
@@ -293,6 +296,9 @@ namespace TordeTix.Xml
                             size += n.WriteByteSize;
                             break;
                         case ITimestampParNode n:
+                            size += n.WriteByteSize;
+                            break;
+                        case IDateTimeRtcParNode n:
                             size += n.WriteByteSize;
                             break;
                         case IDocParNode d:
