@@ -41,6 +41,30 @@ namespace TordeTix.Tests
         }
 
         [Fact]
+        public void SearchOnLanAndViaGatewayFindsTheDevice()
+        {
+            using (var rig = new Rig())
+            {
+                rig.NetworkDevice("TX20", "device");
+                Rig.Connect(CommunicationInterface.Lan);
+                Assert.Equal("DeviceManagerStateConnected", Rig.State);
+                Assert.Equal("TX 20", Manager.DeviceFile.Label);
+                Assert.Contains("10.77.0.2", Manager.DeviceDriver.ToString());
+                // A gateway is not a device of the LAN search.
+                Rig.Connect(CommunicationInterface.Net);
+                Assert.Equal("DeviceManagerStateFile", Rig.State);
+            }
+            using (var rig = new Rig())
+            {
+                rig.NetworkDevice("TX10", "gateway");
+                Manager.DeviceFile = null;
+                Rig.Connect(CommunicationInterface.Net);
+                Assert.Equal("DeviceManagerStateConnected", Rig.State);
+                Assert.Equal("TX10-V1.1", Manager.DeviceDriver.SlaveId);
+            }
+        }
+
+        [Fact]
         public void ReadDeviceFillsEveryNodeKindAndReportsFaults()
         {
             using (var rig = new Rig())
