@@ -101,7 +101,8 @@ namespace ScottPlot
         {
             var plot = new P5.Plot();
             plot.Title(title);
-            foreach (var p in plottables.Where(p => p.IsVisible))
+            // ScottPlot 4 draws an empty plottable as nothing; ScottPlot 5 cannot scale to one.
+            foreach (var p in plottables.Where(p => p.IsVisible && (p.Points().Any() || p is Crosshair || p is MarkerPlot)))
             {
                 p.AddTo(plot);
             }

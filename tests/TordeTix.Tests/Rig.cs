@@ -18,6 +18,7 @@ namespace TordeTix.Tests
     {
         static int lineNumber = 40;
         readonly List<Process> processes = new List<Process>();
+        readonly List<string> links = new List<string>();
         public readonly List<string> Output = new List<string>();
 
         public static string Here => AppDomain.CurrentDomain.BaseDirectory;
@@ -44,6 +45,8 @@ namespace TordeTix.Tests
             int n = Interlocked.Increment(ref lineNumber);
             string port = $"/dev/ttyUSB{n}", device = Path.Combine(Path.GetTempPath(), $"tordetix-line{n}");
             Start("socat", $"pty,rawer,link={port} pty,rawer,link={device}", null);
+            links.Add(port);
+            links.Add(device);
             for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(device)); i++) Thread.Sleep(100);
             Start("mono", $"{Path.Combine(Here, "DeviceSimulator.exe")} --serial {device} --fwid {fwid} {extra}", "ready");
             return port;
@@ -68,6 +71,8 @@ namespace TordeTix.Tests
             {
                 try { p.Kill(); p.WaitForExit(2000); } catch { }
             }
+            // A link left behind would name a terminal that a later line gets.
+            links.ForEach(File.Delete);
             Thread.Sleep(200);
         }
 
@@ -111,6 +116,45 @@ namespace TordeTix.Tests
             form.Show();
             Application.DoEvents();
         }
+
+        /// <summary>
+        /// Types text into the file name of every file dialog that opens while action runs and
+        /// accepts it.
+        /// </summary>
+        public static void Choosing(string text, Action action)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    var name = AllControls(form).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (form.Modal && name != null && form.AcceptButton is Button open)
+                    {
+                        name.Text = text;
+                        open.PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Stop(); timer.Dispose(); }
+        }
+
+        /// <summary>
+        /// Lets the window timers run for a while, as the message loop does.
+        /// </summary>
+        public static void Pump(int milliseconds)
+        {
+            var until = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        public static T Field<T>(object target, string name) =>
+            (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
 
         public static IEnumerable<T> Find<T>(Control c) => AllControls(c).OfType<T>();
 
