@@ -139,5 +139,94 @@ namespace TordeTix.Tests
             Rig.Choosing(picture, () => menu.Single(i => i.Name == "exportPictureToolStripMenuItem").PerformClick());
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(picture).Take(4));
         }
+
+        [Fact]
+        public void DashboardAndSearchListShowTheDeviceAndDownloadItsDatasheet()
+        {
+            using (var rig = new Rig())
+            {
+                rig.SerialDevice("TX10");
+                rig.UpdateServer(Rig.UpdateFolder);
+                var dashboard = DashboardForm.Instance;
+                var search = DeviceSearchForm.Instance;
+                Rig.Show(dashboard);
+                Rig.Connect(CommunicationInterface.Com);
+                Assert.Equal("TX 10", dashboard.DeviceName);
+                Assert.Equal(new object[] { "TX 10", "TX10-V1.1" }, Rig.Find<DataGridView>(search).Single().Rows[0].Cells.Cast<DataGridViewCell>().Take(2).Select(c => c.Value));
+                Manager.StartTransmit(TransmitRequest.Read);
+                var progress = Rig.Find<MiveTraControls.AdProgressControl>(dashboard).Single();
+                Assert.Equal((progress.Total, AppStrings.ReadDevice), (progress.Progress, progress.Title));
+                Assert.Equal(AppStrings.Synchronized, dashboard.Synchron);
+
+                string datasheet = Path.Combine(PathSettings.DownloadPath, "tx10_datasheet.pdf");
+                File.Delete(datasheet);
+                var link = Rig.Find<LinkLabel>(dashboard).Single(l => l.Name == "linkLabelDataSheet");
+                Assert.True(link.Visible);
+                typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Rig.UpdateFolder, "docs", "tx10_datasheet.pdf")), File.ReadAllBytes(datasheet));
+            }
+        }
+
+        [Fact]
+        public void UpdatesAreOfferedAtStartAndInstalledFromTheVersionsTable()
+        {
+            string www = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(www, "update"));
+            string hosted = Path.Combine(www, "update", "version.txt"), local = Path.Combine(PathSettings.ProgramDataPath, "version.txt");
+            File.WriteAllText(hosted, "TordeTix 1.0.1\r\n");
+            File.SetLastWriteTimeUtc(hosted, DateTime.UtcNow.AddDays(1));
+            var startCheck = typeof(Main).GetMethod("CheckInternetAndUpdateStatus", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            using (var rig = new Rig())
+            {
+                rig.UpdateServer(www);
+                var asked = Rig.Answering(DialogResult.OK, () => startCheck.Invoke(null, null));
+                Assert.Contains("version.txt", asked.Single());
+                Assert.Equal("TordeTix 1.0.1\r\n", File.ReadAllText(local));
+
+                File.WriteAllText(hosted, "TordeTix 1.0.2\r\n");
+                File.SetLastWriteTimeUtc(hosted, DateTime.UtcNow.AddDays(2));
+                var form = HelpVersionsForm.Instance;
+                Rig.Show(form);
+                var table = Rig.Find<DataGridView>(form).Single();
+                Assert.Equal("Upgrade verfügbar", table[3, 0].Value);
+                Button(form, AppStrings.UpdateAll).PerformClick();
+                Assert.Equal("Aktuell", table[3, 0].Value);
+                Assert.Equal("TordeTix 1.0.2\r\n", File.ReadAllText(local));
+            }
+            // Without the server the start check only warns.
+            var warned = Rig.Answering(DialogResult.OK, () => startCheck.Invoke(null, null));
+            Assert.Contains(AppStrings.InternetNotAvailable.Split('\n')[0], warned.Single());
+        }
+
+        [Fact]
+        public void TextFormColoursEachSeverityOfTheLog()
+        {
+            var form = TextForm.Instance;
+            form.Content = "[INF] Start\n[ERR] Port\n[WRN] Zeit\n";
+            form.HighlightPhrase("[ERR]", System.Drawing.Color.Red);
+            form.HighlightPhrase("[WRN]", System.Drawing.Color.Orange);
+            var box = form.ContentTextBox;
+            box.Select(12, 5);
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), box.SelectionColor.ToArgb());
+            box.Select(23, 5);
+            Assert.Equal(System.Drawing.Color.Orange.ToArgb(), box.SelectionColor.ToArgb());
+            form.Content = "[ERR] neu";
+            box.Select(0, 5);
+            Assert.NotEqual(System.Drawing.Color.Red.ToArgb(), box.SelectionColor.ToArgb());
+        }
+
+        [Fact]
+        public void StartShowsWhyTheWindowCannotOpenUnderMonoAndLogsIt()
+        {
+            var main = typeof(Main).Assembly.GetType("TordeTix.Forms.Program").GetMethod("Main", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            var shown = Rig.Answering(DialogResult.OK, () => main.Invoke(null, new object[] { new string[0] }));
+            Assert.Contains("PresentationFramework", shown.Single());
+            Serilog.Log.CloseAndFlush();
+            string log = File.ReadAllText(PathSettings.LogFilename);
+            int start = log.LastIndexOf("[INF]");
+            Assert.Contains("Programmstart", log.Substring(start));
+            Assert.Contains("[ERR]", log.Substring(start));
+            Assert.Contains("PresentationFramework", log.Substring(start));
+        }
     }
 }
