@@ -41,6 +41,7 @@ namespace TordeTix.Tests
             file.Save(saved);
 
             var manager = DeviceManager.Instance;
+            Rig.GuardSignalForm();
             manager.Transition(new Transition(null, manager.DeviceManagerStateStart));
             manager.OpenFileFromFilesystem(saved);
 
@@ -55,14 +56,16 @@ namespace TordeTix.Tests
         public void SettingsAreReadAndWritten()
         {
             var settings = XmlAppSettings.Instance;
-            Assert.Equal((int)CommunicationInterface.Com, settings.CommunicationInterface);
-            Assert.Equal(1, settings.SlaveAddress);
-            byte old = settings.SlaveAddress;
+            int oldInterface = settings.CommunicationInterface;
+            byte oldAddress = settings.SlaveAddress;
             settings.SlaveAddress = 7;
+            settings.CommunicationInterface = (int)CommunicationInterface.Net;
             settings.Save();
             var reread = new XmlDeviceFile(PathSettings.SettingsFilename, "");
             Assert.Equal(7, reread.Scalar("setting_slave_address").Value);
-            settings.SlaveAddress = old;
+            Assert.Equal("Gateway (NET)", ((XmlListParNode)reread.List("setting_communication_interface")).SelectedListlabel);
+            settings.SlaveAddress = oldAddress;
+            settings.CommunicationInterface = oldInterface;
             settings.Save();
         }
 

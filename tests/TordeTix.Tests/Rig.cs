@@ -178,7 +178,7 @@ namespace TordeTix.Tests
         /// SignalForm's state handler names the WPF parameter tree, so Mono cannot compile it:
         /// it is taken off the manager here (SignalFormJoined runs its connected branch).
         /// </summary>
-        static void GuardSignalForm()
+        public static void GuardSignalForm()
         {
             var form = Forms.SignalForm.Instance;
             var field = typeof(DeviceManager).GetField("StateChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
