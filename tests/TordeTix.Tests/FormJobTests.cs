@@ -136,6 +136,8 @@ namespace TordeTix.Tests
             string merged = Path.Combine(dir, "merged.csv"), picture = Path.Combine(dir, "chart.png");
             Rig.Choosing(merged, () => menu.Single(i => i.Name == "zusammenfügenundspeichernToolStripMenuItem").PerformClick());
             Assert.Equal(4, File.ReadAllLines(merged).Length);
+            Rig.Find<CheckBox>(form).Single().CheckState = CheckState.Checked;
+            Assert.All(plottables.OfType<ScottPlot.Plottable.ScatterPlot>(), p => Assert.True(p.IsVisible));
             Rig.Choosing(picture, () => menu.Single(i => i.Name == "exportPictureToolStripMenuItem").PerformClick());
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(picture).Take(4));
         }
