@@ -14,8 +14,6 @@ namespace MiveTra.Controls
     {
         public bool IsIndependent { get; set; } = true;
 
-        public bool IsActive { get; private set; }
-
         protected override void OnClick(EventArgs e)
         {
             if (!IsIndependent && Parent != null)
@@ -31,7 +29,6 @@ namespace MiveTra.Controls
 
         private void SetActive(bool active)
         {
-            IsActive = active;
             Font = new Font(Font, active ? FontStyle.Bold : FontStyle.Regular);
         }
     }

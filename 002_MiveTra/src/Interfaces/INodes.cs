@@ -13,10 +13,9 @@ namespace MiveTra.Interfaces
     {
         bool Enable { get; set; }
         bool Read { get; set; }
-        bool Write { get; set; }
+        bool Write { get; }
         string Id { get; }
         string Label { get; }
-        string Text { get; }
         int TotalByteSize { get; }
         int ReadByteSize { get; }
         int WriteByteSize { get; }
