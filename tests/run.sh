@@ -6,5 +6,5 @@ cd "$(dirname "$0")/.."
 dotnet build TordeTix.slnx
 gcc -shared -fPIC -o stubs/ptyline/libptyline.so stubs/ptyline/ptyline.c -ldl
 bash tests/netns.sh
-export LD_PRELOAD="$PWD/stubs/ptyline/libptyline.so" MONO_IOMAP=all
+export TZ=Europe/Berlin LD_PRELOAD="$PWD/stubs/ptyline/libptyline.so" MONO_IOMAP=all
 ip netns exec tordetix-prog xvfb-run -a dotnet test TordeTix.slnx --no-build "$@"

@@ -12,6 +12,8 @@ namespace TordeTix.Tests
     [Collection("DeviceManager")]
     public class CoreTests
     {
+        public CoreTests() => Rig.ProgramCulture();
+
         static string DeviceFilePath(string id) => XmlHeaderFile.Instance.GetFullDeviceFilename("file_" + id);
 
         [Fact]
@@ -21,9 +23,16 @@ namespace TordeTix.Tests
             Assert.Equal("TX 10", file.Label);
             Assert.Equal("tx10.xml", file.FileName);
             Assert.Equal(new Uri("http://127.0.0.1:8765/firmware/tx10.zip"), file.FirmwareUri.Single());
-            // The range's onchange script clamps the alarm limit to the range's upper end.
-            file.ScalarRange("p_range").Value1 = 50;
-            Assert.Equal(50, file.Scalar("p_alarm_limit").Value);
+            // The range's onchange script clamps the alarm limit (°C) to the range's upper end
+            // (tenths of °C); a higher end leaves it.
+            var range = file.ScalarRange("p_range");
+            var limit = file.Scalar("p_alarm_limit");
+            range.Value1 = 600;
+            Assert.Equal(60, limit.Value);
+            range.Value1 = 900;
+            Assert.Equal(60, limit.Value);
+            range.Value1 = 75;
+            Assert.Equal(7.5, limit.Value);
             Assert.Equal(Utils.AppStrings.FileChanged, file.Changed);
             // A node of another variant is hidden, the group sizes count only read nodes.
             Assert.False(file.ParameterTree.Group("g_input").Childs.Single(n => n.Id == "p_special").IsInVariants());
@@ -37,6 +46,7 @@ namespace TordeTix.Tests
             file.Scalar("p_offset").Value = -25;
             file.List("p_unit").Value = 2;
             file.Table("p_lin")[1, 1] = 490;
+            file.Check("p_alarms").Value = 5;
             string saved = Path.Combine(PathSettings.DocumentsPath, "tx10_saved.xml");
             file.Save(saved);
 
@@ -50,6 +60,7 @@ namespace TordeTix.Tests
             Assert.Equal(-25, opened.Scalar("p_offset").Value);
             Assert.Equal(2, opened.List("p_unit").Value);
             Assert.Equal(490, opened.Table("p_lin")[1, 1]);
+            Assert.Equal(5, opened.Check("p_alarms").Value);
         }
 
         [Fact]
@@ -81,13 +92,17 @@ namespace TordeTix.Tests
         }
 
         [Fact]
-        public void PdfHoldsTheDocumentation()
+        public void PdfHoldsTheDocumentationLineByLine()
         {
-            var file = new XmlDeviceFile(DeviceFilePath("tx20"), "tx20");
+            var file = new XmlDeviceFile(DeviceFilePath("tx10"), "tx10");
+            file.Scalar("p_offset").Value = -25;
+            file.Table("p_lin")[1, 1] = 490;
             string pdf = Pdf.WriteDeviceFile(file);
-            byte[] bytes = File.ReadAllBytes(pdf);
-            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(bytes, 0, 4));
-            Assert.True(bytes.Length > 1000);
+            var extract = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", $"-layout {pdf} -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string[] lines = extract.StandardOutput.ReadToEnd().Split('\n').Select(l => l.Trim()).ToArray();
+            Assert.Contains("Offset: -2,5°C", lines);
+            Assert.Contains("°C; °C", lines);
+            Assert.Contains("2: 500; 490", lines);
         }
     }
 }

@@ -15,6 +15,8 @@ namespace TordeTix.Tests
     [Collection("DeviceManager")]
     public class DeviceJobTests
     {
+        public DeviceJobTests() => Rig.ProgramCulture();
+
         static DeviceManager Manager => DeviceManager.Instance;
         static XmlDeviceFile File => (XmlDeviceFile)Manager.DeviceFile;
 
@@ -40,8 +42,30 @@ namespace TordeTix.Tests
             Assert.Equal("DeviceManagerStateStart", Rig.State);
         }
 
+        /// <summary>
+        /// Gerät lesen and Gerät schreiben over Modbus TCP: the file takes the device's registers,
+        /// the device takes the edited values.
+        /// </summary>
+        static void ReadAndWriteOverTcp()
+        {
+            var driver = Manager.DeviceDriver;
+            driver.Write(106, DataTypes.u16, 25);
+            driver.Write(140, DataTypes.ip4, 0x0A4D0002);
+            Manager.StartTransmit(TransmitRequest.Read);
+            Assert.True("DeviceManagerStateConnected" == Rig.State, string.Join("\n", Manager.ErrorReport));
+            Assert.Equal(AppStrings.Synchronized, Manager.DeviceFile.Synchronized);
+            Assert.Equal(25, File.Scalar("p_damping").Value);
+            Assert.Equal(0x0A4D0002u, File.Ip4("p_ip").Value);
+
+            File.Scalar("p_port").Value = 5020;
+            File.List("p_unit").Value = 2;
+            Manager.StartTransmit(TransmitRequest.Write);
+            Assert.True("DeviceManagerStateConnected" == Rig.State, string.Join("\n", Manager.ErrorReport));
+            Assert.Equal((5020.0, 2.0), (driver.Read(142, DataTypes.u16), driver.Read(103, DataTypes.u16)));
+        }
+
         [Fact]
-        public void SearchOnLanAndViaGatewayFindsTheDevice()
+        public void SearchReadAndWriteOnLanAndViaGateway()
         {
             using (var rig = new Rig())
             {
@@ -50,17 +74,19 @@ namespace TordeTix.Tests
                 Assert.Equal("DeviceManagerStateConnected", Rig.State);
                 Assert.Equal("TX 20", Manager.DeviceFile.Label);
                 Assert.Contains("10.77.0.2", Manager.DeviceDriver.ToString());
+                ReadAndWriteOverTcp();
                 // A gateway is not a device of the LAN search.
                 Rig.Connect(CommunicationInterface.Net);
                 Assert.Equal("DeviceManagerStateFile", Rig.State);
             }
             using (var rig = new Rig())
             {
-                rig.NetworkDevice("TX10", "gateway");
+                rig.NetworkDevice("TX20", "gateway");
                 Manager.DeviceFile = null;
                 Rig.Connect(CommunicationInterface.Net);
                 Assert.Equal("DeviceManagerStateConnected", Rig.State);
-                Assert.Equal("TX10-V1.1", Manager.DeviceDriver.SlaveId);
+                Assert.Equal("TX20-V1.1", Manager.DeviceDriver.SlaveId);
+                ReadAndWriteOverTcp();
             }
         }
 
@@ -102,23 +128,21 @@ namespace TordeTix.Tests
         }
 
         [Fact]
-        public void ReadDeviceSynchronizesOrAbortsOnTimeout()
+        public void ReadDeviceSynchronizesTheClockOrAbortsOnTimeout()
         {
             using (var rig = new Rig())
             {
-                rig.SerialDevice("TX20");
+                rig.SerialDevice("TX10");
                 Rig.Connect(CommunicationInterface.Com);
                 Manager.DeviceDriver.WriteRtc(150, new[] { 2026, 12, 24, 18, 30, 0 });
-                Manager.DeviceDriver.Write(140, DataTypes.ip4, 0x0A4D0002);
                 Manager.StartTransmit(TransmitRequest.Read);
                 Assert.True("DeviceManagerStateConnected" == Rig.State, string.Join("\n", Manager.ErrorReport));
                 Assert.Equal(AppStrings.Synchronized, Manager.DeviceFile.Synchronized);
                 Assert.Equal(new[] { 2026, 12, 24, 18, 30, 0 }, ((IDateTimeRtcParNode)File.ParameterTree.Group("g_clock").Childs[0]).Value);
-                Assert.Equal(0x0A4D0002u, File.Ip4("p_ip").Value);
             }
             using (var rig = new Rig())
             {
-                rig.SerialDevice("TX20", "--silent 140");
+                rig.SerialDevice("TX10", "--silent 150");
                 Rig.Connect(CommunicationInterface.Com);
                 Manager.StartTransmit(TransmitRequest.Read);
                 Assert.StartsWith("TimeoutException", Manager.ErrorReport.Last());

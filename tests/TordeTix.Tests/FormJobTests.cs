@@ -17,6 +17,8 @@ namespace TordeTix.Tests
     [Collection("DeviceManager")]
     public class FormJobTests
     {
+        public FormJobTests() => Rig.ProgramCulture();
+
         static DeviceManager Manager => DeviceManager.Instance;
 
         static GroupButton Button(Control form, string text) => Rig.Find<GroupButton>(form).Single(b => b.Text == text);
@@ -108,8 +110,12 @@ namespace TordeTix.Tests
                 Assert.True(csv.RowCount >= 4, $"{csv.RowCount} rows");
                 double[] temperature = csv.GetDataColumn(1);
                 Assert.True(temperature.Last() >= 23.5 && temperature.All(t => t < 40), string.Join(" ", temperature));
+                // The chart and the statistics take the values as shown and logged (°C, not tenths).
                 var plot = Rig.Find<ScottPlot.FormsPlot>(form).Single().Plot;
-                Assert.True(plot.GetPlottables().OfType<ScottPlot.Plottable.DataLogger>().First().Count >= 4);
+                Assert.Equal(temperature, plot.GetPlottables().OfType<ScottPlot.Plottable.DataLogger>().First().Points().Select(p => p.Y));
+                var stats = form.Signals[0].Stats;
+                Assert.Equal((temperature.Min(), temperature.Max()), (stats.Min, stats.Max));
+                Assert.Equal(temperature.Average(), stats.Mean, 10);
             }
         }
 
@@ -185,15 +191,25 @@ namespace TordeTix.Tests
                 Assert.Contains("version.txt", asked.Single());
                 Assert.Equal("TordeTix 1.0.1\r\n", File.ReadAllText(local));
 
-                File.WriteAllText(hosted, "TordeTix 1.0.2\r\n");
-                File.SetLastWriteTimeUtc(hosted, DateTime.UtcNow.AddDays(2));
-                var form = HelpVersionsForm.Instance;
-                Rig.Show(form);
-                var table = Rig.Find<DataGridView>(form).Single();
-                Assert.Equal("Upgrade verfügbar", table[3, 0].Value);
-                Button(form, AppStrings.UpdateAll).PerformClick();
-                Assert.Equal("Aktuell", table[3, 0].Value);
-                Assert.Equal("TordeTix 1.0.2\r\n", File.ReadAllText(local));
+                // A newer device file is installed into the file that the catalogue names.
+                string device = XmlHeaderFile.Instance.GetFullDeviceFilename("file_tx10"), original = File.ReadAllText(device);
+                string served = Path.Combine(www, "update", "tx10.xml");
+                File.WriteAllText(served, original + "<!-- 1.2 -->");
+                File.SetLastWriteTimeUtc(served, DateTime.UtcNow.AddDays(2));
+                try
+                {
+                    var form = HelpVersionsForm.Instance;
+                    Rig.Show(form);
+                    var table = Rig.Find<DataGridView>(form).Single();
+                    Assert.Equal(new object[] { "tx10.xml", "Upgrade verfügbar", "version.txt", "Aktuell" }, new[] { 0, 1 }.SelectMany(r => new[] { table[0, r].Value, table[3, r].Value }));
+                    Button(form, AppStrings.UpdateAll).PerformClick();
+                    Assert.Equal("Aktuell", table[3, 0].Value);
+                    Assert.EndsWith("<!-- 1.2 -->", File.ReadAllText(device));
+                }
+                finally
+                {
+                    File.WriteAllText(device, original);
+                }
             }
             // Without the server the start check only warns.
             var warned = Rig.Answering(DialogResult.OK, () => startCheck.Invoke(null, null));
@@ -229,6 +245,8 @@ namespace TordeTix.Tests
             Assert.Contains("Programmstart", log.Substring(start));
             Assert.Contains("[ERR]", log.Substring(start));
             Assert.Contains("PresentationFramework", log.Substring(start));
+            // Main's title shows the product version as Updater.GetAssemblyVersion parses it.
+            Version.Parse(System.Diagnostics.FileVersionInfo.GetVersionInfo(typeof(Main).Assembly.Location).ProductVersion);
         }
     }
 }

@@ -13,6 +13,8 @@ namespace TordeTix.Tests
 {
     public class LibraryTests
     {
+        public LibraryTests() => Rig.ProgramCulture();
+
         static string TempFile(string name) => Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + name);
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -153,9 +154,6 @@ namespace TordeTix.Tests
             }
         }
 
-        public static T Field<T>(object target, string name) =>
-            (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-
         public static IEnumerable<T> Find<T>(Control c) => AllControls(c).OfType<T>();
 
         static IEnumerable<Control> AllControls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
@@ -176,7 +174,7 @@ namespace TordeTix.Tests
 
         /// <summary>
         /// SignalForm's state handler names the WPF parameter tree, so Mono cannot compile it:
-        /// it is taken off the manager here (SignalFormJoined runs its connected branch).
+        /// it is taken off the manager here (the logging test runs its connected branch).
         /// </summary>
         public static void GuardSignalForm()
         {
@@ -187,6 +185,15 @@ namespace TordeTix.Tests
             {
                 DeviceManager.Instance.StateChanged -= handler;
             }
+        }
+
+        /// <summary>
+        /// The culture that Program.Main sets, for the tests of every class.
+        /// </summary>
+        public static void ProgramCulture()
+        {
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = XmlAppSettings.Culture;
+            CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = XmlAppSettings.Culture;
         }
 
         public static string State => DeviceManager.Instance.CurrentState.GetType().Name;

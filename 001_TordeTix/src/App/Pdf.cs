@@ -1,15 +1,16 @@
 /*
  * "PDF / Drucken": writes the documentation of a device file into a PDF, a heading per group and
- * one line per value node (the nodes' GetDoc text), over the parameter, settings and documentation
- * trees and only for the nodes in the device's variants. The file is saved under DocumentsPath,
- * named after the device file, and opened with the shell. Windows' fonts are used under Windows;
- * elsewhere the DejaVu Sans fonts are.
+ * one line per line of each value node's GetDoc text, over the parameter, settings and
+ * documentation trees and only for the nodes in the device's variants. The file is saved under
+ * DocumentsPath, named after the device file, and opened with the shell. Windows' fonts are used
+ * under Windows; elsewhere the DejaVu Sans fonts are.
  */
 using MiveTra.Interfaces;
 using PdfSharp.Drawing;
 using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using TordeTix.IO;
 
@@ -76,7 +77,10 @@ namespace TordeTix.App
                     }
                     else
                     {
-                        Line(new string(' ', 4 * depth + 4) + node.GetDoc(), false);
+                        foreach (string line in node.GetDoc().TrimEnd().Split('\n'))
+                        {
+                            Line(new string(' ', 4 * depth + 4) + line.TrimEnd('\r'), false);
+                        }
                     }
                 }
             }
@@ -86,7 +90,12 @@ namespace TordeTix.App
                 if (graphics == null || y > page.Height.Point - Margin)
                 {
                     graphics?.Dispose();
+                    // A new page reads RegionInfo.CurrentRegion, which Mono refuses for a neutral
+                    // culture such as the program's "de": the page is made in its specific form.
+                    CultureInfo culture = CultureInfo.CurrentCulture;
+                    CultureInfo.CurrentCulture = CultureInfo.CreateSpecificCulture(culture.Name);
                     page = Document.AddPage();
+                    CultureInfo.CurrentCulture = culture;
                     graphics = XGraphics.FromPdfPage(page);
                     y = Margin;
                 }

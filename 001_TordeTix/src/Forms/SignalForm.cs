@@ -308,7 +308,7 @@ namespace TordeTix.Forms
             {
                 if (!signal.ScalarPar.Enable) continue;
                 double x = timestamp.ToOADate();
-                double value = signal.ScalarPar.Value;
+                double value = double.Parse(signal.ScalarPar.Format());
                 switch (XmlAppSettings.Instance.SignalsGraphXaxis)
                 {
                     case 0:

@@ -305,14 +305,14 @@ namespace TordeTix.Xml
                 }
             }
 
-            // copy list
-            listsrc = from3.SelectNodes("//group[@cat='parameter']//list");
+            // copy check
+            listsrc = from3.SelectNodes("//group[@cat='parameter']//check");
             foreach (XmlNode src in listsrc)
             {
                 try
                 {
                     id = src.Attributes["id"].Value;
-                    to3.SelectSingleNode($"//list[@id='{id}']").Attributes["value"].Value = src.Attributes["value"].Value;
+                    to3.SelectSingleNode($"//check[@id='{id}']").Attributes["value"].Value = src.Attributes["value"].Value;
                 }
                 catch (Exception)
                 {

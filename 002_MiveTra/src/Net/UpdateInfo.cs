@@ -46,7 +46,7 @@ namespace MiveTra.Net
         /// <summary>
         /// Local file last modified UTC Time
         /// </summary>
-        public DateTime LocalLastModified => ToUtcDateTime(File.GetLastWriteTime(LocalFileName));
+        public DateTime LocalLastModified => ToUtcDateTime(File.GetLastWriteTimeUtc(LocalFileName));
         private Uri Link { get; set; }
 
         public Uri GetLink() => Link;

@@ -19,7 +19,7 @@ namespace MiveTra.Utils
 
         public void Update()
         {
-            Update(ScalarPar.Value);
+            Update(double.Parse(ScalarPar.Format()));
         }
 
         public void Update(double val)

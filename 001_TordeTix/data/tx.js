@@ -4,11 +4,12 @@ function init() {
     updateAlarmLimit();
 }
 
-// The alarm limit may not exceed the upper end of the measuring range.
+// The alarm limit (°C) may not exceed the upper end of the measuring range, which is held in
+// tenths of °C (factor 10): both are compared in °C.
 function updateAlarmLimit() {
     var range = ScalarRange("p_range");
     var limit = Scalar("p_alarm_limit");
-    if (range != null && limit != null && limit.Value > range.Value1) {
-        limit.Value = range.Value1;
+    if (range != null && limit != null && limit.Value > range.Value1 / 10) {
+        limit.Value = range.Value1 / 10;
     }
 }
