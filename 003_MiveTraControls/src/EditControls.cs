@@ -13,17 +13,17 @@ namespace MiveTraControls
 {
     public abstract class BaseEditControl : UserControl, IBaseControl
     {
-        protected readonly TableLayoutPanel Layout = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3, AutoSize = true };
+        protected readonly TableLayoutPanel LayoutPanel = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3, AutoSize = true };
 
         protected BaseEditControl(IBaseNode node, IDeviceDriver driver)
         {
             BaseNode = node;
             DeviceDriver = driver;
             AutoSize = true;
-            Layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40));
-            Layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 45));
-            Layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 15));
-            Controls.Add(Layout);
+            LayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40));
+            LayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 45));
+            LayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 15));
+            Controls.Add(LayoutPanel);
             if (driver != null)
             {
                 ReadDevice();
@@ -43,9 +43,9 @@ namespace MiveTraControls
         {
             editor.Dock = DockStyle.Fill;
             editor.Enabled = BaseNode.Write;
-            Layout.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
-            Layout.Controls.Add(editor);
-            Layout.Controls.Add(new Label { Text = unit ?? "", AutoSize = true, Anchor = AnchorStyles.Left });
+            LayoutPanel.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
+            LayoutPanel.Controls.Add(editor);
+            LayoutPanel.Controls.Add(new Label { Text = unit ?? "", AutoSize = true, Anchor = AnchorStyles.Left });
         }
 
         protected TextBox AddTextRow(string label, string text, string unit = "")

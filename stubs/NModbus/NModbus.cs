@@ -151,8 +151,6 @@ namespace NModbus
 
         protected override byte[] Send(byte slave, byte[] pdu)
         {
-            if (!port.IsOpen)
-                port.Open();
             port.DiscardInBuffer();
             byte[] frame = new[] { slave }.Concat(pdu).ToArray();
             frame = frame.Concat(Utility.ModbusUtility.CalculateCrc(frame)).ToArray();

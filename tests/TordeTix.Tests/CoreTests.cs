@@ -1,4 +1,5 @@
 using MiveTra.Interfaces;
+using MiveTraControls;
 using System;
 using System.IO;
 using System.Linq;
@@ -64,6 +65,73 @@ namespace TordeTix.Tests
         }
 
         [Fact]
+        public void ChosenDeviceOfEachGroupOpensItsTemplate()
+        {
+            var manager = DeviceManager.Instance;
+            Rig.GuardSignalForm();
+            manager.Transition(new Transition(null, manager.DeviceManagerStateStart));
+            foreach (var device in XmlHeaderFile.Instance.DeviceTree.Select(g => g.DeviceList.First()))
+            {
+                // As the device tree's OK ("Auswählen") opens the chosen device.
+                manager.OpenFileFromTemplate(XmlHeaderFile.Instance.GetFullDeviceFilename(device.FileId), device.Id);
+                Assert.Equal("DeviceManagerStateFile", Rig.State);
+                Assert.Equal(device.Label, manager.DeviceFile.Label);
+                Assert.True(manager.DeviceFile.ParameterTree.Childs.Count > 0);
+            }
+        }
+
+        [Fact]
+        public void EditorsShowTheNodesValuesAndSaveWhatIsTyped()
+        {
+            var file = new XmlDeviceFile(DeviceFilePath("tx10"), "tx10");
+            var tx20 = new XmlDeviceFile(DeviceFilePath("tx20"), "tx20");
+            // Types into the editor's text boxes and saves, as DataTreeViewForm's OK does.
+            void Edit(BaseEditControl editor, string[] shown, params string[] typed)
+            {
+                var boxes = Rig.Find<System.Windows.Forms.TextBox>(editor).ToList();
+                Assert.Equal(shown, boxes.Select(b => b.Text));
+                for (int i = 0; i < typed.Length; i++)
+                    boxes[i].Text = typed[i];
+                editor.Save();
+            }
+            Edit(new ScalarEditControl(file.Scalar("p_offset"), null), new[] { "0,0" }, "-2,5");
+            Assert.Equal(-25, file.Scalar("p_offset").Value);
+            Edit(new ScalarRangeEditControl(file.ScalarRange("p_range"), null), new[] { "0,0", "100,0" }, "5,0", "60,0");
+            Assert.Equal((50.0, 600.0), (file.ScalarRange("p_range").Value0, file.ScalarRange("p_range").Value1));
+            Edit(new StringEditControl(file.String("p_tag"), null), new[] { "TAG-1" }, "PUMPE");
+            Assert.Equal("PUMPE", file.String("p_tag").Value);
+            Edit(new TimestampEditControl(file.Timestamp("p_calibrated"), null), new[] { "01.01.1970 00:00:00" }, "01.01.2026 00:00:00");
+            Assert.Equal(1767225600u, file.Timestamp("p_calibrated").Value);
+            var clock = (IDateTimeRtcParNode)file.ParameterTree.Group("g_clock").Childs[0];
+            Edit(new DateTimeRtcEditControl(clock, null), new[] { "01.01.2026 12:00:00" }, "24.12.2026 18:30:00");
+            Assert.Equal(new[] { 24, 12, 2026, 18, 30, 0 }, clock.Value);
+            var note = (IDocParNode)file.DocTree.Group("g_notes").Childs[1];
+            Edit(new DocEditControl(note, null), new[] { "" }, "Kessel 7");
+            Assert.Equal("Kessel 7", note.Value);
+            Edit(new Ip4EditControl(tx20.Ip4("p_ip"), null), new[] { "192.168.1.10" }, "10.77.0.2");
+            Assert.Equal(0x0A4D0002u, tx20.Ip4("p_ip").Value);
+
+            var unit = new ListEditControl(file.List("p_unit"), null);
+            var combo = Rig.Find<System.Windows.Forms.ComboBox>(unit).Single();
+            Assert.Equal(("°C", 0), (combo.Text, combo.SelectedIndex));
+            combo.SelectedIndex = 2;
+            unit.Save();
+            Assert.Equal(2, file.List("p_unit").Value);
+            var alarms = new CheckEditControl(file.Check("p_alarms"), null);
+            var checks = Rig.Find<System.Windows.Forms.CheckedListBox>(alarms).Single();
+            Assert.Equal(new[] { 0 }, checks.CheckedIndices.Cast<int>());
+            checks.SetItemChecked(2, true);
+            alarms.Save();
+            Assert.Equal(5, file.Check("p_alarms").Value);
+            var lin = new TableEditControl(file.Table("p_lin"), null);
+            var grid = Rig.Find<System.Windows.Forms.DataGridView>(lin).Single();
+            Assert.Equal(("500", "480"), (grid[0, 1].Value, grid[1, 1].Value));
+            grid[1, 1].Value = "490";
+            lin.Save();
+            Assert.Equal(490, file.Table("p_lin")[1, 1]);
+        }
+
+        [Fact]
         public void SettingsAreReadAndWritten()
         {
             var settings = XmlAppSettings.Instance;
@@ -81,7 +149,7 @@ namespace TordeTix.Tests
         }
 
         [Fact]
-        public void CatalogueFindsDevicesByFirmwareId()
+        public void CatalogueFindsDevicesAndMakesDriversForItsSettings()
         {
             var header = XmlHeaderFile.Instance;
             Assert.Equal("tx20", header.GetDeviceByFwId("TX20-V2.0").Id);
@@ -89,6 +157,11 @@ namespace TordeTix.Tests
             Assert.Equal(new[] { "Temperatur", "Druck" }, header.DeviceTree.Select(g => ((XmlDeviceGroup)g).Label));
             Assert.Equal(2, header.SerialSettingList.Count);
             Assert.Throws<FileNotFoundException>(() => header.GetFullDeviceFilename("file_none"));
+            // A setting's protocol name makes its driver.
+            Assert.IsType<DeviceDriverModbusRtu>(DeviceManager.CreateModbusSerialDriver("/dev/ttyS0", header.SerialSettingList[0]));
+            var ad232 = new System.Xml.XmlDocument().CreateElement("serialsetting");
+            ad232.SetAttribute("protocol", "ad232");
+            Assert.IsType<DeviceDriverAd232>(DeviceManager.CreateModbusSerialDriver("/dev/ttyS0", new XmlSerialSettings(ad232)));
         }
 
         [Fact]

@@ -134,11 +134,11 @@ namespace TordeTix.Tests
             {
                 rig.SerialDevice("TX10");
                 Rig.Connect(CommunicationInterface.Com);
-                Manager.DeviceDriver.WriteRtc(150, new[] { 2026, 12, 24, 18, 30, 0 });
+                Manager.DeviceDriver.WriteRtc(150, new[] { 24, 12, 2026, 18, 30, 0 });
                 Manager.StartTransmit(TransmitRequest.Read);
                 Assert.True("DeviceManagerStateConnected" == Rig.State, string.Join("\n", Manager.ErrorReport));
                 Assert.Equal(AppStrings.Synchronized, Manager.DeviceFile.Synchronized);
-                Assert.Equal(new[] { 2026, 12, 24, 18, 30, 0 }, ((IDateTimeRtcParNode)File.ParameterTree.Group("g_clock").Childs[0]).Value);
+                Assert.Equal(new[] { 24, 12, 2026, 18, 30, 0 }, ((IDateTimeRtcParNode)File.ParameterTree.Group("g_clock").Childs[0]).Value);
             }
             using (var rig = new Rig())
             {

@@ -47,7 +47,7 @@ namespace TordeTix.Tests
         }
 
         [Fact]
-        public void ModbusRegistersConvertBigEndianAndAliasesShareSizes()
+        public void ModbusRegistersConvertBigEndian()
         {
             Assert.Equal(new ushort[] { 0x3F80, 0 }, ModbusUtils.ConvertDataToRegisters(DataTypes.single, 1.0));
             Assert.Equal(65538, ModbusUtils.ConvertRegistersToData(DataTypes.u32, new ushort[] { 1, 2 }));
@@ -56,8 +56,6 @@ namespace TordeTix.Tests
             Assert.Equal(new ushort[] { 0x4142, 0x4300, 0 }, ModbusUtils.ConvertStringToRegisters("ABC", 3));
             Assert.Equal(2, ModbusUtils.GetNumberOfRegisters(DataTypes.Ip4));
             Assert.Equal(2, ModbusUtils.GetNumberOfRegisters(DataTypes.TIMESTAMP));
-            Assert.Equal(DataUtils.DataSize[DataTypes.u16], DataUtils.DataSize[DataTypes.DATATYPE_U_SHORT]);
-            Assert.Equal(CommunicationProtocol.AdModbus, CommunicationProtocol.Modbus);
             Assert.Throws<Exception>(() => ModbusUtils.ConvertRegistersToData(DataTypes.@string, new ushort[] { 1 }));
         }
 

@@ -1,7 +1,7 @@
 /*
  * Base of the bootloaders that flash over a serial driver: it loads the Intel-HEX image, holds the
- * flash and page size, counts pages and raises the progress, message and process events that the
- * DeviceManager passes on.
+ * flash and page size, counts pages and raises the progress, message and process events. The
+ * DeviceManager passes on progress, info, warning and error; the process events are not passed on.
  */
 using MiveTra.Events;
 using MiveTra.Hex;
