@@ -52,6 +52,7 @@ namespace TordeTix.Tests
             Assert.Equal(new ushort[] { 0x3F80, 0 }, ModbusUtils.ConvertDataToRegisters(DataTypes.single, 1.0));
             Assert.Equal(65538, ModbusUtils.ConvertRegistersToData(DataTypes.u32, new ushort[] { 1, 2 }));
             Assert.Equal(-1, ModbusUtils.ConvertRegistersToData(DataTypes.s16, new ushort[] { 0xFFFF }));
+            Assert.Equal(-1, ModbusUtils.ConvertRegistersToData(DataTypes.s08, new ushort[] { 0x00FF }));
             Assert.Equal("ABC", ModbusUtils.ConvertModbusRegistersToString(new ushort[] { 0x4142, 0x4300 }));
             Assert.Equal(new ushort[] { 0x4142, 0x4300, 0 }, ModbusUtils.ConvertStringToRegisters("ABC", 3));
             Assert.Equal(2, ModbusUtils.GetNumberOfRegisters(DataTypes.Ip4));
@@ -115,10 +116,27 @@ namespace TordeTix.Tests
         }
 
         [Fact]
+        public void TimesReadBackAsWrittenInTheEnglishCultureToo()
+        {
+            // The program's culture when its language is English.
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en");
+            try
+            {
+                Assert.Equal(2682061, TimeUtils.ParseTimestamp(TimeUtils.FormatTimestamp(2682061)));
+                Assert.Equal(new[] { 24, 12, 2026, 18, 30, 0 }, TimeUtils.ParseRtc(TimeUtils.FormatRtc(new[] { 24, 12, 2026, 18, 30, 0 })));
+            }
+            finally
+            {
+                Rig.ProgramCulture();
+            }
+        }
+
+        [Fact]
         public void SerialSettingsParseTextAndFallBackOnErrors()
         {
             var s = new SerialSettings("9600, 7, o, 2");
             Assert.Equal((9600, 7, Parity.Odd, StopBits.Two), (s.Baud, s.Databits, s.Parity, s.Stopbits));
+            Assert.Equal(Parity.Odd, new TordeTix.Xml.SerialSettings("9600, 7, o, 2").Parity);
             var bad = new SerialSettings("fast,8");
             Assert.Equal((19200, 8, Parity.Even, StopBits.One), (bad.Baud, bad.Databits, bad.Parity, bad.Stopbits));
             var stats = new BasicStats(new double[] { 2, 4, 6 });

@@ -43,7 +43,7 @@ namespace TordeTix.Xml
 		/// <summary>
 		/// Splits text of the form baud,databits,parity,stopbits: "9600,8,o,2" gives 9600 baud, 8
 		/// data bits, odd parity and two stop bits. Parts after the fourth are ignored and protocol
-		/// keeps admodbus. The parity part is compared untrimmed, ignoring case.
+		/// keeps admodbus. Each part is trimmed, and the parity part is compared ignoring case.
 		/// </summary>
 		public SerialSettings(System.String bitprotocol)
 		{
@@ -52,9 +52,9 @@ namespace TordeTix.Xml
 				System.String[] str = bitprotocol.Split(',');
 				Baud = System.Int32.Parse(str[0].Trim());
 				Databits = System.Int32.Parse(str[1].Trim());
-				if (str[2].ToLower() == "e")
+				if (str[2].Trim().ToLower() == "e")
 					Parity = System.IO.Ports.Parity.Even;
-				else if (str[2].ToLower() == "o")
+				else if (str[2].Trim().ToLower() == "o")
 					Parity = System.IO.Ports.Parity.Odd;
 				else
 					Parity = System.IO.Ports.Parity.None;

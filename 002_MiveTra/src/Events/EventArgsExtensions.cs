@@ -88,6 +88,7 @@ namespace MiveTra.Events
                 if (total != value)
                 {
                     total = value;
+                    ValuePercent = total > 0 ? (100 * Value) / total : 0;
                     Verbose = getVerbose();
                     OnPropertyChanged("Total");
                 }

@@ -98,6 +98,7 @@ namespace MiveTra.Net
                     }
                 }
             }
+            rk.Dispose();
         }
     }
 }

@@ -68,15 +68,15 @@ namespace MiveTra.Net
         public static string RequestMACAddress(IPAddress ip)
         {
             // ip.Address gives the IPv4 address as an integer and throws for IPv6, which the catch
-            // turns into an empty string; otherwise the bytes come back as hexadecimal pairs
-            // joined by hyphens.
+            // turns into an empty string, as is a lookup that fails; otherwise the bytes come back
+            // as hexadecimal pairs joined by hyphens.
             byte[] macAddr = new byte[6];
             int macAddrLen = macAddr.Length;
             string ret = "";
             try
             {
-                SendARP((Int32)ip.Address, 0, macAddr, ref macAddrLen);
-                ret = BitConverter.ToString(macAddr, 0, macAddrLen);
+                if (SendARP((Int32)ip.Address, 0, macAddr, ref macAddrLen) == 0)
+                    ret = BitConverter.ToString(macAddr, 0, macAddrLen);
             }
             catch { }
             return ret;
@@ -211,8 +211,8 @@ namespace MiveTra.Net
         /// </summary>
         public bool Ping(string hostAdress)
         {
-            Ping cHeartbeat = new Ping();
-            return (cHeartbeat.Send(hostAdress).Status == IPStatus.Success);
+            using (Ping cHeartbeat = new Ping())
+                return (cHeartbeat.Send(hostAdress).Status == IPStatus.Success);
         }
     }
 }

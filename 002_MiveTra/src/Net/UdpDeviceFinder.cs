@@ -116,9 +116,10 @@ namespace MiveTra.Net
                                     EndPointInfo info = new EndPointInfo(Encoding.Default.GetString(bytesReceived), remoteEp, localEp);
                                     endpoints.Add(info);
                                 }
-                                catch { }
+                                // Replies are taken until none arrives within the timeout.
+                                catch { break; }
                             }
-                            while (client.Available > 0);
+                            while (true);
 
                         }
                         catch

@@ -165,6 +165,8 @@ namespace MiveTra.Utils
                         return Convert.ToInt16(value);
                     case DataTypes.u32:
                         return Convert.ToUInt32(value);
+                    case DataTypes.s32:
+                        return Convert.ToInt32(value);
                     case DataTypes.single:
                         // Only float precision is kept, so 0.1 comes back as about 0.10000000149.
                         return Convert.ToSingle(value);
@@ -173,7 +175,7 @@ namespace MiveTra.Utils
                     case DataTypes.timestamp:
                     case DataTypes.ip4:
                         return Convert.ToUInt32(value);
-                    // s32, string and other unlisted types pass through untouched.
+                    // string and other unlisted types pass through untouched.
                     default:
                         return value;
                 }
@@ -206,12 +208,11 @@ namespace MiveTra.Utils
                     int dec = 1;
                     try
                     {
-                        // Subtracting the truncated integer part leaves the fraction. For 3.25
-                        // that is 0.25, and its text "0.25" minus the first two characters has 2
-                        // digits.
-                        value -= (int)value;
-                        // Whole and negative values skip this and keep 1, and any exception here
-                        // also leaves 1.
+                        // Subtracting the truncated integer part leaves the fraction, taken without
+                        // its sign. For 3.25 and -3.25 that is 0.25, and its text "0.25" minus the
+                        // first two characters has 2 digits.
+                        value = Math.Abs(value - (int)value);
+                        // Whole values skip this and keep 1, and any exception here also leaves 1.
                         if (value > 0)
                         {
                             var s = value.ToString();

@@ -104,7 +104,8 @@ namespace MiveTra.Utils
                     // Casting to byte keeps only the low byte of the first register.
                     return (byte)register[0];
                 case DataTypes.s08:
-                    return register[0];
+                    // The low byte is read as a signed byte, so 0x00FF is -1.
+                    return (sbyte)register[0];
                 case DataTypes.single:
                     return (Single)GetSingle(register[0], register[1]);
                 case DataTypes.@double:

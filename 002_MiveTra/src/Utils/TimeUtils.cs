@@ -7,6 +7,7 @@
  * rely on DateTime instead and share one array order.
  */
 using System;
+using System.Globalization;
 
 namespace MiveTra.Utils
 {
@@ -150,12 +151,12 @@ namespace MiveTra.Utils
         /// <summary>
         /// Adds full years since 1970, then the full months before the target month of that year,
         /// then days, hours, minutes and seconds; 01.02.1970 01:01:01 gives 2678400 + 3600 + 60 + 1
-        /// = 2682061. DateTime.Parse uses the current culture and throws FormatException on text it
-        /// cannot read.
+        /// = 2682061. DateTime.Parse reads the text in the German order that FormatTimestamp writes,
+        /// day before month, and throws FormatException on text it cannot read.
         /// </summary>
         public static int ParseTimestamp(string str)
         {
-            DateTime datetime = DateTime.Parse(str);
+            DateTime datetime = DateTime.Parse(str, CultureInfo.GetCultureInfo("de"));
 
             // The result is an int, so it covers about 68 years from the base year.
             int secs = 0;
@@ -212,15 +213,16 @@ namespace MiveTra.Utils
         }
 
         /// <summary>
-        /// Fills the array in the order FormatRtc reads it; text that does not parse is replaced by
-        /// the current local time rather than reported.
+        /// Fills the array in the order FormatRtc reads it, reading the text day before month as
+        /// FormatRtc writes it; text that does not parse is replaced by the current local time
+        /// rather than reported.
         /// </summary>
         public static int[] ParseRtc(String str)
         {
             int[] datetime_array = new int[6];
             DateTime datetime;
 
-            if (!DateTime.TryParse(str, out datetime))
+            if (!DateTime.TryParse(str, CultureInfo.GetCultureInfo("de"), DateTimeStyles.None, out datetime))
             {
                 datetime = DateTime.Now;
             }

@@ -327,10 +327,10 @@ namespace MiveTra.Utils
         public static double[,] GetValueTable(this XmlNode x, string attr, double[,] def = null)
         {
             // Splits rows on '|' and cells on ';', sizing every row by the first row's cell count:
-            // 1,5;2|3;4 becomes {{1.5, 2}, {3, 4}}, and a shorter later row leaves its missing
-            // cells at 0. A cell that fails to parse takes the value at the same position in def
-            // when def is given, and 0 otherwise. A missing or empty attribute returns def itself,
-            // not a copy.
+            // 1,5;2|3;4 becomes {{1.5, 2}, {3, 4}}, a shorter later row leaves its missing cells
+            // at 0, and a longer one drops its extra cells. A cell that fails to parse takes the
+            // value at the same position in def when def has it, and 0 otherwise. A missing or
+            // empty attribute returns def itself, not a copy.
             XmlNode xml_attr = x.Attributes.GetNamedItem(attr);
             double[,] ret = def;
             if ((xml_attr != null) && (!string.IsNullOrEmpty(xml_attr.Value)))
@@ -341,10 +341,10 @@ namespace MiveTra.Utils
                 for (int row = 0; row < strValueRows.Length; row++)
                 {
                     string[] strValues = strValueRows[row].Split(';');
-                    for (int col = 0; col < strValues.Length; col++)
+                    for (int col = 0; col < strValues.Length && col < cols; col++)
                     {
                         if (!double.TryParse(strValues[col], NumberStyles.Any, DefaultCulture.NumberFormat, out ret[row, col]))
-                            if (def != null)
+                            if (def != null && row < def.GetLength(0) && col < def.GetLength(1))
                                 ret[row, col] = def[row, col];
                     }
                 }
@@ -409,7 +409,7 @@ namespace MiveTra.Utils
                 for (int row = 0; row < strValueRows.Length; row++)
                 {
                     string[] strValues = strValueRows[row].Split(';');
-                    for (int col = 0; col < strValues.Length; col++)
+                    for (int col = 0; col < strValues.Length && col < cols; col++)
                     {
                         ret[row, col] = Convert.ToUInt16(strValues[col]);
                     }
