@@ -35,9 +35,14 @@ namespace TordeTix.Tests
             range.Value1 = 75;
             Assert.Equal(7.5, limit.Value);
             Assert.Equal(Utils.AppStrings.FileChanged, file.Changed);
-            // A node of another variant is hidden, the group sizes count only read nodes.
+            // A node of another variant is hidden, and the group sizes leave it out.
             Assert.False(file.ParameterTree.Group("g_input").Childs.Single(n => n.Id == "p_special").IsInVariants());
-            Assert.Equal(2 + 4 + 2 + 12, file.ParameterTree.Group("g_input").GetReadSize() - 2);
+            Assert.Equal(2 + 4 + 2 + 12, file.ParameterTree.Group("g_input").GetReadSize());
+            Assert.Equal(2 + 4 + 2 + 12, file.ParameterTree.Group("g_input").GetWriteSize());
+            // A table without values loads as an empty table.
+            string bare = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(bare, File.ReadAllText(DeviceFilePath("tx10")).Replace("value=\"0;0|500;480|1000;1000\" ", ""));
+            Assert.Equal(0, new XmlDeviceFile(bare, "tx10").Table("p_lin").RowCount);
         }
 
         [Fact]
@@ -48,8 +53,11 @@ namespace TordeTix.Tests
             file.List("p_unit").Value = 2;
             file.Table("p_lin")[1, 1] = 490;
             file.Check("p_alarms").Value = 5;
+            file.String("p_tag").Value = "A&B's <7>";
             string saved = Path.Combine(PathSettings.DocumentsPath, "tx10_saved.xml");
             file.Save(saved);
+            // The parameter group holds the parameters alone, not the signals and functions.
+            Assert.DoesNotContain("s_temperature", File.ReadAllText(saved));
 
             var manager = DeviceManager.Instance;
             Rig.GuardSignalForm();
@@ -62,6 +70,7 @@ namespace TordeTix.Tests
             Assert.Equal(2, opened.List("p_unit").Value);
             Assert.Equal(490, opened.Table("p_lin")[1, 1]);
             Assert.Equal(5, opened.Check("p_alarms").Value);
+            Assert.Equal("A&B's <7>", opened.String("p_tag").Value);
         }
 
         [Fact]
@@ -139,7 +148,12 @@ namespace TordeTix.Tests
             byte oldAddress = settings.SlaveAddress;
             settings.SlaveAddress = 7;
             settings.CommunicationInterface = (int)CommunicationInterface.Net;
+            // A language change survives a later save of the other settings.
+            XmlAppSettings.LanguageIdx = 1;
             settings.Save();
+            string written = File.ReadAllText(PathSettings.SettingsFilename);
+            XmlAppSettings.LanguageIdx = 0;
+            Assert.Contains("id=\"setting_language\" type=\"u16\" value=\"1\"", written);
             var reread = new XmlDeviceFile(PathSettings.SettingsFilename, "");
             Assert.Equal(7, reread.Scalar("setting_slave_address").Value);
             Assert.Equal("Gateway (NET)", ((XmlListParNode)reread.List("setting_communication_interface")).SelectedListlabel);

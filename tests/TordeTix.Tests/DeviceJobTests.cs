@@ -33,6 +33,21 @@ namespace TordeTix.Tests
                 Assert.Equal(4711u, Manager.DeviceDriver.SerialNumber);
                 Assert.Contains(port, Manager.DeviceDriver.ConnectionInfo);
                 Assert.Contains(port, Manager.Diagnose());
+
+                // A port that cannot be opened, listed before the device's line (the newest first),
+                // does not end the search when the first device found is enough.
+                System.Diagnostics.Process.Start("ln", "-sf /nonexistent /dev/ttyUSB99").WaitForExit();
+                try
+                {
+                    XmlAppSettings.Instance.ScanAllPorts = false;
+                    Manager.Transition(new Transition(null, Manager.DeviceManagerStateStart));
+                    Manager.Search();
+                    Assert.Equal("DeviceManagerStateConnected", Rig.State);
+                }
+                finally
+                {
+                    System.IO.File.Delete("/dev/ttyUSB99");
+                }
             }
             // No device answers: a loaded file keeps file mode, without one the search ends at start.
             Manager.Search();
@@ -67,6 +82,7 @@ namespace TordeTix.Tests
         [Fact]
         public void SearchReadAndWriteOnLanAndViaGateway()
         {
+            DeviceFunctionForm functions;
             using (var rig = new Rig())
             {
                 rig.NetworkDevice("TX20", "device");
@@ -82,12 +98,21 @@ namespace TordeTix.Tests
             using (var rig = new Rig())
             {
                 rig.NetworkDevice("TX20", "gateway");
+                functions = DeviceFunctionForm.Instance;
                 Manager.DeviceFile = null;
                 Rig.Connect(CommunicationInterface.Net);
                 Assert.Equal("DeviceManagerStateConnected", Rig.State);
                 Assert.Equal("TX20-V1.1", Manager.DeviceDriver.SlaveId);
                 ReadAndWriteOverTcp();
             }
+            // The device is gone: the factory settings fail and say so.
+            Rig.Show(functions);
+            var messages = Rig.Find<TextBox>(functions).Single();
+            int shown = messages.Text.Length;
+            Rig.Answering(DialogResult.OK, () => Rig.Find<MiveTra.Controls.GroupButton>(functions).Single(b => b.Text == AppStrings.FactorySettings).PerformClick());
+            string added = messages.Text.Substring(shown);
+            Assert.NotEmpty(added);
+            Assert.DoesNotContain(AppStrings.DeviceSetToFactorySettingsDone, added);
         }
 
         [Fact]

@@ -44,7 +44,7 @@ namespace TordeTix.Tests
                 Rig.Connect(CommunicationInterface.Com);
 
                 Button(form, "Firmware prüfen").PerformClick();
-                Assert.Contains("Gerätefirmware: '1.1', verfügbar: '1.2'", Messages(form));
+                Assert.Contains("Gerätefirmware: '1.1', verfügbar: '1.2'. UPDATE ERFORDERLICH.", Messages(form));
                 var asked = Rig.Answering(DialogResult.OK, () => Button(form, "Download und Update").PerformClick());
                 Assert.Contains("VERFÜGBARE VERSION: '1.2'", asked.Single());
                 Assert.True(File.Exists(Path.Combine(PathSettings.DownloadPath, "tx10.zip")));
@@ -58,6 +58,13 @@ namespace TordeTix.Tests
                 Rig.Answering(DialogResult.OK, () => Manager.StartTransmit(TransmitRequest.FirmwareUpdate, Path.Combine(Rig.UpdateFolder, "firmware", "tx10.zip")));
                 Assert.Equal(Firmware, File.ReadAllBytes(flash).Take(300));
                 Assert.True(Manager.CheckConnection());
+
+                // The flash reads back as the image, whose last page is not full.
+                var bootloader = (BootloaderSerial)Manager.CreateBootloader(Path.Combine(PathSettings.DownloadPath, "tx10_1.2.hex"), new XmlFirmwareInfo(Path.Combine(PathSettings.DownloadPath, "firmware.xml")));
+                Assert.True(bootloader.Verify());
+                // An update that fails leaves the device in file mode.
+                Rig.Answering(DialogResult.OK, () => Manager.StartTransmit(TransmitRequest.FirmwareUpdate, Path.Combine(PathSettings.DownloadPath, "missing.zip")));
+                Assert.Equal("DeviceManagerStateFile", Rig.State);
             }
         }
 
@@ -116,6 +123,15 @@ namespace TordeTix.Tests
                 var stats = form.Signals[0].Stats;
                 Assert.Equal((temperature.Min(), temperature.Max()), (stats.Min, stats.Max));
                 Assert.Equal(temperature.Average(), stats.Mean, 10);
+
+                // Another device's log file that exists already takes that device's rows.
+                string other = csv.FileName.Replace("_4711_", "_4712_");
+                File.Copy(csv.FileName, other, true);
+                CsvDataLogger.Instance.Init(form.Signals, Manager.DeviceFile.Label, XmlAppSettings.Instance.LoggingInterval, PathSettings.DocumentsPath, 4712);
+                CsvDataLogger.Instance.Start();
+                Rig.Pump(700);
+                CsvDataLogger.Instance.Stopp();
+                Assert.True(new CsvFile(other).RowCount > csv.RowCount);
             }
         }
 
@@ -146,15 +162,26 @@ namespace TordeTix.Tests
             Assert.All(plottables.OfType<ScottPlot.Plottable.ScatterPlot>(), p => Assert.True(p.IsVisible));
             Rig.Choosing(picture, () => menu.Single(i => i.Name == "exportPictureToolStripMenuItem").PerformClick());
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(picture).Take(4));
+
+            // A log with a header and no rows yet opens with its columns.
+            string empty = Path.Combine(dir, "empty.txt");
+            File.WriteAllLines(empty, new[] { "Zeitstempel;Durchfluss [l/h]" });
+            var warned = Rig.Answering(DialogResult.OK, () => Rig.Choosing(empty, () => menu.Single(i => i.Name == "öffnenToolStripMenuItem").PerformClick()));
+            Assert.Empty(warned);
+            Assert.Equal(new[] { "Zeitstempel", "Durchfluss [l/h]" }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
         }
 
         [Fact]
         public void DashboardAndSearchListShowTheDeviceAndDownloadItsDatasheet()
         {
+            string www = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(www, "docs"));
+            foreach (var name in new[] { "tx10_datasheet.pdf", "setup.exe" })
+                File.Copy(Path.Combine(Rig.UpdateFolder, "docs", "tx10_datasheet.pdf"), Path.Combine(www, "docs", name));
             using (var rig = new Rig())
             {
                 rig.SerialDevice("TX10");
-                rig.UpdateServer(Rig.UpdateFolder);
+                rig.UpdateServer(www);
                 var dashboard = DashboardForm.Instance;
                 var search = DeviceSearchForm.Instance;
                 Rig.Show(dashboard);
@@ -172,6 +199,12 @@ namespace TordeTix.Tests
                 Assert.True(link.Visible);
                 typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
                 Assert.Equal(File.ReadAllBytes(Path.Combine(Rig.UpdateFolder, "docs", "tx10_datasheet.pdf")), File.ReadAllBytes(datasheet));
+                // A document whose address names another kind of file is still kept as a PDF.
+                File.Delete(Path.Combine(PathSettings.DownloadPath, "setup.exe"));
+                var load = typeof(DashboardForm).GetMethod("LoadAndShowPdf", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                load.Invoke(dashboard, new object[] { new Uri("http://127.0.0.1:8765/docs/setup.exe") });
+                Assert.True(File.Exists(Path.Combine(PathSettings.DownloadPath, "setup.exe.pdf")));
+                Assert.False(File.Exists(Path.Combine(PathSettings.DownloadPath, "setup.exe")));
             }
         }
 

@@ -22,8 +22,9 @@ namespace TordeTix.Controls
 
         protected override void OnRenderImageMargin(ToolStripRenderEventArgs e)
         {
-            e.AffectedBounds.Offset(new Point(20, 0));
-            base.OnRenderImageMargin(e);
+            Rectangle bounds = e.AffectedBounds;
+            bounds.Offset(new Point(20, 0));
+            base.OnRenderImageMargin(new ToolStripRenderEventArgs(e.Graphics, e.ToolStrip, bounds, e.BackColor));
         }
     }
         

@@ -13,6 +13,7 @@ namespace TordeTix.Controls
         public MyToolStrip() : base()
         {
             saveBackGround = Color.FromKnownColor(KnownColor.Transparent);
+            ItemClicked += MyToolStrip_ItemClicked;
         }
 
         /// <summary>

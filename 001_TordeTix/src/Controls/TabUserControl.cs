@@ -25,7 +25,7 @@ namespace TordeTix.Controls
         /// </summary>
         public void SetFlowDirection(FlowDirection flowDirection)
         {
-
+            flpButtons.FlowDirection = flowDirection;
             switch (flowDirection)
             {
                 case FlowDirection.LeftToRight:

@@ -209,9 +209,9 @@ namespace TordeTix.Forms
 
                 filename = Path.Combine(PathSettings.DownloadPath, filename);
 
-                // Adds ".pdf" only when there is no extension at all. For example, "datasheet"
-                // becomes "datasheet.pdf", while "spec.v2" keeps ".v2".
-                if (Path.GetExtension(filename) == "")
+                // Adds ".pdf" unless the name already ends in it, so the shell opens the file as
+                // a PDF: "datasheet" becomes "datasheet.pdf" and "setup.exe" "setup.exe.pdf".
+                if (!Path.GetExtension(filename).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                 {
                     filename += ".pdf";
                 }
@@ -242,6 +242,7 @@ namespace TordeTix.Forms
             get => imageDeviceImage.Image;
             set
             {
+                imageDeviceImage.Image?.Dispose();
                 imageDeviceImage.Image = value;
                 // Processes pending window messages so the new picture is painted at once. Other
                 // queued events can also run during this call.

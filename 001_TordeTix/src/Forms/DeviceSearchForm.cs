@@ -157,7 +157,8 @@ namespace TordeTix.Forms
 
         private void DgvDevicesFound_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            SelectionChanged(e.RowIndex, e.ColumnIndex);
+            // A row entered by a mouse click is handled by CellClick, which follows.
+            if (Control.MouseButtons == MouseButtons.None) SelectionChanged(e.RowIndex, e.ColumnIndex);
         }
 
         #endregion
@@ -195,7 +196,7 @@ namespace TordeTix.Forms
                     }
                 }
             }
-            catch { }
+            catch (Exception ex) { MiveTra.Utils.MessageUtils.Error(ex, false); }
         }
 
         #region The Designer code

@@ -458,7 +458,7 @@ namespace TordeTix.Forms
             }
             catch (Exception e)
             {
-                Serilog.Log.Error(e, nameof(OpenFileAndUpdate));
+                throw new Exception(nameof(OpenFileAndUpdate) + "()", e);
             }
         }
 

@@ -70,9 +70,8 @@ namespace TordeTix.Forms
             foreach (var process in processes)
             {
                 // True when another same-named process exists and the executing assembly path,
-                // with slashes turned to backslashes, equals the current process's main module
-                // file name.
-                if (process.Id != currentProcess.Id && Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == currentProcess.MainModule.FileName)
+                // with slashes turned to backslashes, equals that process's main module file name.
+                if (process.Id != currentProcess.Id && Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == process.MainModule.FileName)
                 {
                     return true;
                 }

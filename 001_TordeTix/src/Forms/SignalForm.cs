@@ -252,7 +252,7 @@ namespace TordeTix.Forms
 				// flags follow for every item.
 				this.checkedListSignals.SetItemChecked(index, checkBoxAll.Checked);
 			}
-			buttonStartLog.Enabled = checkedListSignals.CheckedItems.Count > 0;
+			if (! CsvDataLogger.Instance.IsLogging) buttonStartLog.Enabled = checkedListSignals.CheckedItems.Count > 0;
         }
 		/// <summary>
 		/// Checks or unchecks the checkbox of the list item and shows or hides the corresponding chart line.
@@ -316,8 +316,8 @@ namespace TordeTix.Forms
 						// at that sample and keeps its width, so a 10 s span becomes [x, x + 10
 						// s]; Y only grows to include new values.
 						if (x > axis.XMax) plot.SetAxisLimitsX(x, x + axis.XSpan);
-                        if (value < axis.YMin) plot.SetAxisLimitsY(value, axis.YMax);
-                        if (value > axis.YMax) plot.SetAxisLimitsY(axis.YMin, value);
+                        if (value < axis.YMin) plot.SetAxisLimitsY(value, plot.GetAxisLimits().YMax);
+                        if (value > axis.YMax) plot.SetAxisLimitsY(plot.GetAxisLimits().YMin, value);
                         break;
                     case 1:
                         // Mode 1 fits the axes to all data on every enabled signal; any other

@@ -214,8 +214,8 @@ namespace TordeTix.Forms
             dt.Columns[0].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
 
             // Creates all rows in one call, then fills them cell by cell from the row-major
-            // Csv[r][c].
-            dt.Rows.Add(Csv.RowCount);
+            // Csv[r][c]; a file without rows adds none.
+            if (Csv.RowCount > 0) dt.Rows.Add(Csv.RowCount);
             for (int r = 0; r < Csv.RowCount; r++)
             {
                 for (int c = 0; c < Csv.ColCount; c++)
@@ -286,8 +286,8 @@ namespace TordeTix.Forms
                 }
                 catch (Exception ex)
                 {
-                    // A failed save is only written to the log, and no message is shown.
                     Log.Error(ex, nameof(zusammenfügenundspeichernToolStripMenuItem_Click));
+                    MessageUtils.Error(ex, false);
                 }
             }
         }
@@ -320,6 +320,7 @@ namespace TordeTix.Forms
                 catch (Exception ex)
                 {
                     Log.Error(ex, nameof(exportPictureToolStripMenuItem_Click));
+                    MessageUtils.Error(ex, false);
                 }
             }
         }

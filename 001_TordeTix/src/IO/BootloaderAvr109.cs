@@ -130,8 +130,8 @@ namespace TordeTix.IO
         
 
         /// <summary>
-        /// Reads back pagecount × FlashPage bytes and compares them with the image. It returns true
-        /// only if both lengths match and every byte is equal; the loop stops at the first
+        /// Reads back pagecount × FlashPage bytes and compares the image with their start. It
+        /// returns true only if every byte of the image is equal; the loop stops at the first
         /// mismatch.
         /// </summary>
         public override bool Verify()
@@ -145,10 +145,10 @@ namespace TordeTix.IO
             hexdata = Hex.GetData(0, Hex.GetBytesToWrite());
             SetupPort(boo);
             result = ReadFlash(hexdata.Length);
-            if (result.Length == hexdata.Length)
+            if (result.Length >= hexdata.Length)
             {
                 isok = true;
-                for (int i = 0; i < result.Length; i++) if (result[i] != hexdata[i]) { isok = false; break; }
+                for (int i = 0; i < hexdata.Length; i++) if (result[i] != hexdata[i]) { isok = false; break; }
             }
             // Exit and port restore run on both a match and a mismatch; only an exception thrown
             // earlier skips them.

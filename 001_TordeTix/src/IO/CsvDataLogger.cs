@@ -172,14 +172,14 @@ namespace TordeTix.IO
         }
 
         /// <summary>
-        /// For an existing file, a CsvFile is loaded only when none is held yet, otherwise the held
-        /// instance is kept. A missing file is created at once with the header row.
+        /// For an existing file, a CsvFile is loaded unless the held instance is that file. A missing
+        /// file is created at once with the header row.
         /// </summary>
         private void CreateCsvFile()
         {
             if (File.Exists(FullLogFilename))
             {
-                if (csvFile == null) csvFile = new CsvFile(FullLogFilename);
+                if (csvFile?.FileName != FullLogFilename) csvFile = new CsvFile(FullLogFilename);
                 else return;
             }
             else
@@ -195,13 +195,13 @@ namespace TordeTix.IO
         }
 
         /// <summary>
-        /// Each Start subscribes the tick handler again, and each Stopp removes one subscription,
-        /// so the calls have to stay paired to avoid duplicate rows.
+        /// Start subscribes the tick handler once, however often it is called, and Stopp removes it.
         /// </summary>
         public void Start()
         {
 
             IntervalTimer.Start();
+            IntervalTimer.Tick -= IntervalTimer_Elapsed;
             IntervalTimer.Tick += IntervalTimer_Elapsed;
             IsLogging = true;
             OnStart();

@@ -140,9 +140,7 @@ namespace TordeTix.IO
         /// <param name="data"></param>
         public override void Write(ushort startadress, DataTypes desired_type, double data)
         {
-            // Every exception, including a failed connect, is logged and swallowed, so callers
-            // such as ResetDevice and SetFactorySettings cannot tell whether the write reached the
-            // device.
+            // Every exception, including a failed connect, is logged and passed on to the caller.
             try
             {
                 using (TcpClient tcpClient = new TcpClient(EndPointInfo.LocalEndPoint))
@@ -163,6 +161,7 @@ namespace TordeTix.IO
             catch (Exception ex)
             {
                 Log.Error(ex, "DeviceDriverModbusTcp.Write");
+                throw;
             }
         }
 
@@ -300,8 +299,8 @@ namespace TordeTix.IO
         /// </summary>
         public override void ResetDevice()
         {
-            // A single zero value as one U_SHORT register at 49102; because it goes through Write,
-            // a failure is only logged.
+            // A single zero value as one U_SHORT register at 49102; a failure of Write is passed
+            // on.
             Write(49102, DataTypes.DATATYPE_U_SHORT, 0);
         }
 
@@ -310,8 +309,7 @@ namespace TordeTix.IO
         /// </summary>
         public override void SetFactorySettings()
         {
-            // A single zero value at 49104, with the same logged-only failure handling as
-            // ResetDevice.
+            // A single zero value at 49104, with the same failure handling as ResetDevice.
             Write(49104, DataTypes.DATATYPE_U_SHORT, 0);
         }
 

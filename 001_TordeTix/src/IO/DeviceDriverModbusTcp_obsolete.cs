@@ -3,8 +3,8 @@
  * made lazily with a three-second connect wait. It then reads and writes holding registers and
  * strings at the device's EEPROM register addresses. Ping collects identity, version, serial
  * number and OEM data for display through GetVerbose. Numeric reads and writes log failures and
- * return NaN or nothing, string reads wrap errors in new exceptions, and raw, RTC and bootloader
- * calls throw NotImplementedException.
+ * pass them on, string reads wrap errors in new exceptions, and raw, RTC and bootloader calls throw
+ * NotImplementedException.
  */
 using MiveTra.Interfaces;
 using MiveTra.Net;
@@ -119,7 +119,7 @@ namespace TordeTix.IO
         }
         /// <summary>
         /// The register count comes from the data type. Any failure, including a null client before
-        /// the first Open, is logged and yields double.NaN instead of an exception.
+        /// the first Open, is logged and passed on.
         /// </summary>
         public override double Read(ushort startadress, DataTypes desired_type)
         {
@@ -134,13 +134,13 @@ namespace TordeTix.IO
             catch (Exception e)
             {
                 Serilog.Log.Error(e, "DeviceDriverModbusTcp.Read");
+                throw;
             }
-            return double.NaN; 
         }
 
         /// <summary>
-        /// Converts the value to registers and writes them in one request; errors are logged, not
-        /// rethrown, so a failed write is invisible to the caller.
+        /// Converts the value to registers and writes them in one request; errors are logged and
+        /// rethrown.
         /// </summary>
         public override void Write(ushort startadress, DataTypes desired_type, double data)
         {
@@ -153,6 +153,7 @@ namespace TordeTix.IO
             catch (Exception e)
             {
                 Serilog.Log.Error(e, "DeviceDriverModbusTcp.Write");
+                throw;
             }
         }
         public override string ReadString(ushort startadress, ushort stringLen)

@@ -96,7 +96,8 @@ namespace TordeTix.IO
         /// <summary>
         /// Opens the port and clears the firmware ID and version but keeps the previous serial
         /// number. The firmware ID is cut at the first NUL. A timeout is the expected answer of an
-        /// absent device, and every failure leads to false.
+        /// absent device, and every failure, of the ID, version or serial number read, leads to
+        /// false.
         /// </summary>
         public override bool Ping()
         {
@@ -117,9 +118,10 @@ namespace TordeTix.IO
                     SerialNumber = ReadSerialNumber();
                 }
             }
-            catch(TimeoutException) { /* Es wird erwartet, dass der Slave nicht antwortet. */ }
+            catch(TimeoutException) { /* Es wird erwartet, dass der Slave nicht antwortet. */ SlaveId = ""; }
             catch (Exception)
             {
+                SlaveId = "";
             }
             ConnectionInfo = GetVerbose();
             return SlaveId != "";

@@ -137,10 +137,8 @@ namespace TordeTix.IO
                             }
                         }
                     }
-                    // device keeps the value left by the most recent creation attempt, or null
-                    // after a failed ping; unless ScanAllPorts is set, a non-null value ends the
-                    // port loop here.
-                    if (device != null && !XmlAppSettings.Instance.ScanAllPorts)
+                    // Unless ScanAllPorts is set, a driver found so far ends the port loop here.
+                    if (Context.DeviceDrivers.Count > 0 && !XmlAppSettings.Instance.ScanAllPorts)
                     {
                         break;  // We have enough
                     }

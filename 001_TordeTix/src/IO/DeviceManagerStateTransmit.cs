@@ -69,8 +69,11 @@ namespace TordeTix.IO
                         WriteDeviceParTree();
                         break;
                     case TransmitRequest.FirmwareUpdate:
-                        // Bootloader Firmware Update
+                        // Bootloader Firmware Update; the update counts as one step, which an
+                        // exception leaves undone.
+                        Progress = new ProgressData(0, 1, "");
                         BootloaderFirmwareUpdate(fileName);
+                        Progress.Inc(1);
                         break;
                     case TransmitRequest.Logging:
                         // Logging (start)
@@ -163,6 +166,8 @@ namespace TordeTix.IO
         {
             foreach (IBaseNode data in datanode.Childs)
             {
+                // Nodes of other device variants are not transferred, as the sizes leave them out.
+                if (!data.IsInVariants()) continue;
                 if (data is IGroupNode node)
                 {
                     ReadDeviceParTreeRec(node);
@@ -285,9 +290,9 @@ namespace TordeTix.IO
             // Write IDevicePar only
             foreach (IBaseNode data in datatree.Childs)
             {
-                // A disabled node is skipped; for a group this skips its whole subtree, which the
-                // read walk does not do.
-                if (data.Enable)
+                // A disabled node or one of another variant is skipped; for a group this skips its
+                // whole subtree, which the read walk does only for the variant.
+                if (data.Enable && data.IsInVariants())
                 {
                     if (data is IGroupNode node)
                     {

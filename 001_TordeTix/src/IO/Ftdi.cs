@@ -65,6 +65,7 @@ namespace TordeTix.IO
             FTDI.FT_DEVICE_INFO_NODE[] devicelist = new FTDI.FT_DEVICE_INFO_NODE[NumberOfDevices];
             // Populate our device list
             status = ftdi.GetDeviceList(devicelist);
+            if (status != FTDI.FT_STATUS.FT_OK) return info;
             // Closed first so the loop starts from a closed shared handle.
             if (ftdi.IsOpen) ftdi.Close();
             for (uint i=0; i< devicelist.Length; i++)
@@ -73,6 +74,7 @@ namespace TordeTix.IO
                 if (status != FTDI.FT_STATUS.FT_OK)
                 {
                     status = ftdi.Close();
+                    continue;
                 }
                 // Find the right port
                 status = ftdi.GetCOMPort(out comport);
@@ -133,7 +135,7 @@ namespace TordeTix.IO
             info = ""; // maybe not the right port
             string comport = "";
             bool   found   = false;
-            var    devlist = GetDeviceList();
+            var    devlist = GetDeviceList() ?? new FTDI.FT_DEVICE_INFO_NODE[0];
             // Find the right port
             foreach (var item in devlist)
             {

@@ -196,7 +196,7 @@ namespace TordeTix.Utils
 		/// </summary>
 		public static String UpdateCheckEqual							= new String[] { "DIE FIRMWARE IST AKTUELL.",																"THE FIRMWARE IS UP TO DATE." }.Lang();
 		public static String UpdateCheckUpdateRecommended				= new String[] { "UPDATE EMPFOHLEN.",																		"UPDATE RECOMMENDED." }.Lang();
-		public static String UpdateCheckUpdateRequired					= new String[] { "UPDATE EMPFOHLEN.",																		"UPDATE RECOMMENDED." }.Lang();
+		public static String UpdateCheckUpdateRequired					= new String[] { "UPDATE ERFORDERLICH.",																	"UPDATE REQUIRED." }.Lang();
 		public static String UpdateCheckClarificationRequired			= new String[] { "BITTE RÜCKSPRACHE MIT DEM HERSTELLER.",													"PLEASE CONSULT THE MANUFACTURER." }.Lang();
 
 		// Others

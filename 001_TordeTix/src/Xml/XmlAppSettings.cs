@@ -3,8 +3,9 @@
  * created instance. The instance loads the settings file once as a device file. Each property
  * looks up its parameter node by id on every access and reads or writes that node's value in
  * memory; only DefaultSerialPort and Save write the file back. The language index is kept apart:
- * it loads the same file into its own static XmlDocument on first read and saves that document
- * whenever the index changes. Culture maps that index onto a fixed two-culture table.
+ * it loads the same file into its own static XmlDocument on first read. A change goes into the
+ * settings file's node and is saved with it. Culture maps that index onto a fixed two-culture
+ * table.
  */
 using System;
 using System.Globalization;
@@ -68,15 +69,12 @@ namespace TordeTix.Xml {
             }
 
             set {
-                // Writes only on a real change. The setter uses xDoc without loading it, so the
-                // getter must have run once before; the node's value is rewritten and the whole
-                // document is saved at once.
+                // Writes only on a real change, through the settings file's own document, so a
+                // later Save keeps the language and this save keeps the other settings.
                 if (languageIdx != value) {
                     languageIdx = value;
-                    xDoc.DocumentElement
-                        .SelectSingleNode("//list[@id='setting_language']")
-                        .Attributes["value"].Value = value.ToString();
-                    xDoc.Save(IO.PathSettings.SettingsFilename);
+                    Instance.XmlSettings.List("setting_language").Value = value;
+                    Instance.Save();
                 }
             }
         }

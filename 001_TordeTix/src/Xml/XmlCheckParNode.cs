@@ -98,7 +98,7 @@ namespace TordeTix.Xml
             var s = base.GetHelp() + "\n";
             foreach (var m in Items)
             {
-                s += m.Label + " - " + m.Text;
+                s += m.Label + " - " + m.Text + "\n";
             }
             return s;
         }

@@ -7,6 +7,7 @@ using MiveTra.Interfaces;
 using MiveTra.Utils;
 using MiveTra.Xml;
 using System;
+using System.Linq;
 using System.Xml;
 
 namespace TordeTix.Xml
@@ -31,7 +32,7 @@ namespace TordeTix.Xml
             }
             set
             {
-                if (Value != value)
+                if (!(Value?.SequenceEqual(value) ?? false))
                 {
                     XmlUtils.SetS32(xmlNode, XmlAttributeNames.Value, value);
                     OnPropertyChanged(nameof(Value));

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.IO;
+using System.Security;
 using System.Xml;
 
 using Microsoft.ClearScript.V8;
@@ -201,13 +202,13 @@ namespace TordeTix.Xml {
 
         private string GetParameterList() {
             List<String> xmlParameterList = new List<String>();
-            // The union path starts with //, which XPath evaluates from the document root, so
-            // matching elements are collected from the whole file in document order. The parameter
-            // group must still exist, since a missing one makes the chained call throw.
-            foreach (XmlNode pnode in Root.SelectSingleNode("group[@cat='parameter']").SelectNodes("//scalar | //scalarrange | //list | //check | //table"))
+            // Each path starts with .//, so matching elements are collected from the parameter
+            // group alone, in document order. The parameter group must exist, since a missing one
+            // makes the chained call throw.
+            foreach (XmlNode pnode in Root.SelectSingleNode("group[@cat='parameter']").SelectNodes(".//scalar | .//scalarrange | .//list | .//check | .//table"))
             {
                 var id = pnode.Attributes["id"]?.Value;
-                var value = pnode.Attributes["value"]?.Value;
+                var value = SecurityElement.Escape(pnode.Attributes["value"]?.Value);
                 var address = pnode.Attributes["address"]?.Value;
 
                 // Missing attributes become empty strings; for example, a list element with id x,
@@ -220,12 +221,12 @@ namespace TordeTix.Xml {
         private string GetDocList () {
             List<String> xmlParameterList = new List<String>();
             // Unlike the parameter list, a missing doc group is tolerated and produces an empty
-            // block; // again searches the whole document.
-            XmlNodeList nodes = Root.SelectSingleNode("group[@cat='doc']")?.SelectNodes("//doc");
+            // block.
+            XmlNodeList nodes = Root.SelectSingleNode("group[@cat='doc']")?.SelectNodes(".//doc");
             if (nodes != null) {
                 foreach (XmlNode pnode in nodes) {
                     var id = pnode.Attributes["id"]?.Value;
-                    var value = pnode.Attributes["value"]?.Value;
+                    var value = SecurityElement.Escape(pnode.Attributes["value"]?.Value);
 
                     xmlParameterList.Add("\t\t<" + pnode.Name + " id='" + id + "' value='" + value + "'/>");
                 }

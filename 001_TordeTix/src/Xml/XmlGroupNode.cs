@@ -207,9 +207,8 @@ namespace TordeTix.Xml
         {
             foreach (IBaseNode node in groupnode.Childs)
             {
-                // The variant test runs on the group GetReadSize was called on, not on the child,
-                // so it admits or excludes the children at every depth all together.
-                if (IsInVariants())
+                // A child of another variant, a nested group with its whole subtree, adds nothing.
+                if (node.IsInVariants())
                 {
                     // The first matching case wins, so a node that implements several of the
                     // listed interfaces is counted once.
@@ -269,8 +268,8 @@ namespace TordeTix.Xml
         {
             foreach (IBaseNode node in groupnode.Childs)
             {
-                // Uses the same group-level variant test as the read sum.
-                if (IsInVariants() && node.Enable)
+                // Uses the same variant test as the read sum.
+                if (node.IsInVariants() && node.Enable)
                 {
                     switch (node)
                     {

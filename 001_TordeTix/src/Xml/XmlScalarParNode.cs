@@ -74,11 +74,11 @@ namespace TordeTix.Xml
         public double Max { get; set; }
 
         /// <summary>
-        /// Limits are shown in display units. The empty setters make writes from bindings do
-        /// nothing.
+        /// Limits are shown in display units, a limit beyond the decimal range as the end of that
+        /// range. The empty setters make writes from bindings do nothing.
         /// </summary>
-        public decimal DisplayMin { get { return (decimal)(Min / Factor); } set { } }
-        public decimal DisplayMax { get { return (decimal)(Max / Factor); } set { } }
+        public decimal DisplayMin { get { return Min / Factor <= (double)decimal.MinValue ? decimal.MinValue : (decimal)(Min / Factor); } set { } }
+        public decimal DisplayMax { get { return Max / Factor >= (double)decimal.MaxValue ? decimal.MaxValue : (decimal)(Max / Factor); } set { } }
 
         public double Factor { get; set; }
         public string OnChange { get; }

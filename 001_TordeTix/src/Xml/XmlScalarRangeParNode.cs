@@ -191,9 +191,9 @@ namespace TordeTix.Xml
         {
             return string.Format("{0}, Value='{1}', Unit='{2}', Address='{3}', Min='{4}', Max='{5}'",
                 base.ToString(),
-                Value,
+                string.Join("|", Value),
                 Unit,
-                Address,
+                string.Join("|", Address),
                 Min,
                 Max
                 );
@@ -238,9 +238,10 @@ namespace TordeTix.Xml
         }
 
         /// <summary>
-        /// Display limits in display units; writes are ignored.
+        /// Display limits in display units, a limit beyond the decimal range as the end of that
+        /// range; writes are ignored.
         /// </summary>
-        public decimal DisplayMin { get { return (decimal)(Min / Factor); } set { } }
-        public decimal DisplayMax { get { return (decimal)(Max / Factor); } set { } }
+        public decimal DisplayMin { get { return Min / Factor <= (double)decimal.MinValue ? decimal.MinValue : (decimal)(Min / Factor); } set { } }
+        public decimal DisplayMax { get { return Max / Factor >= (double)decimal.MaxValue ? decimal.MaxValue : (decimal)(Max / Factor); } set { } }
     }
 }

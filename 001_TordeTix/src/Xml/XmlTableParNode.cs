@@ -122,7 +122,7 @@ namespace TordeTix.Xml
 
         public double[,] Value
         {
-            get { return xmlNode.GetValueTable(XmlAttributeNames.Value, null); }
+            get { return xmlNode.GetValueTable(XmlAttributeNames.Value, new double[0, 0]); }
             set
             {
                 // Only the first RowCount rows and first two columns are compared and copied, so

@@ -187,7 +187,7 @@ namespace TordeTix.Xml
         }
 
         /// <summary>
-        /// Children are counted only while this group is in its variants. A nested group restarts
+        /// Children are counted only while they are in their variants. A nested group restarts
         /// at 0 and its subtotal is added. The first matching case wins, and a node that fits no
         /// case adds nothing.
         /// </summary>
@@ -195,7 +195,7 @@ namespace TordeTix.Xml
         {
             foreach (IBaseNode node in groupnode.Childs)
             {
-                if (this.IsInVariants())
+                if (node.IsInVariants())
                 {
                     switch (node)
                     {
@@ -247,7 +247,7 @@ namespace TordeTix.Xml
         {
             foreach (IBaseNode node in groupnode.Childs)
             {
-                if (this.IsInVariants() && node.Enable)
+                if (node.IsInVariants() && node.Enable)
                 {
                     switch (node)
                     {
