@@ -214,7 +214,7 @@ namespace TordeTix.IO
         /// <param name="data"></param>
         public override void WriteString(ushort startadress, ushort stringLen, string data)
         {
-            // There is no catch here: connect or write errors reach the caller, unlike in Write.
+            // There is no catch here: connect or write errors reach the caller, as in Write.
             using (TcpClient tcpClient = new TcpClient(EndPointInfo.LocalEndPoint))
             {
                 tcpClient.Connect(EndPointInfo.RemoteEndPoint);
