@@ -55,8 +55,8 @@ namespace TordeTix.Tests
             Assert.Equal(-1, ModbusUtils.ConvertRegistersToData(DataTypes.s08, new ushort[] { 0x00FF }));
             Assert.Equal("ABC", ModbusUtils.ConvertModbusRegistersToString(new ushort[] { 0x4142, 0x4300 }));
             Assert.Equal(new ushort[] { 0x4142, 0x4300, 0 }, ModbusUtils.ConvertStringToRegisters("ABC", 3));
-            Assert.Equal(2, ModbusUtils.GetNumberOfRegisters(DataTypes.Ip4));
-            Assert.Equal(2, ModbusUtils.GetNumberOfRegisters(DataTypes.TIMESTAMP));
+            Assert.Equal(2, ModbusUtils.GetNumberOfRegisters(DataTypes.ip4));
+            Assert.Equal(2, ModbusUtils.GetNumberOfRegisters(DataTypes.timestamp));
             Assert.Throws<Exception>(() => ModbusUtils.ConvertRegistersToData(DataTypes.@string, new ushort[] { 1 }));
         }
 

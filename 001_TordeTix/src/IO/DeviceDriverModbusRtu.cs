@@ -77,7 +77,7 @@ namespace TordeTix.IO
         {
             // The version is packed into one 16-bit register: the high byte is major and the low
             // byte is minor, e.g. 0x0203 gives 2.3.
-            ushort res = (ushort)Read(49119, DataTypes.DATATYPE_U_SHORT);
+            ushort res = (ushort)Read(49119, DataTypes.u16);
             return new Version(res >> 8, res & 0xff);
         }
 
@@ -88,7 +88,7 @@ namespace TordeTix.IO
         public override uint ReadSerialNumber()
         {
             // Read returns a double; the cast to uint drops any fraction.
-            return (uint)Read(49117, DataTypes.DATATYPE_U_WORD);
+            return (uint)Read(49117, DataTypes.u32);
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace TordeTix.IO
                 // OnTime
                 try
                 {
-                    OnTime = (uint)Read(49180, DataTypes.DATATYPE_U_WORD);
+                    OnTime = (uint)Read(49180, DataTypes.u32);
                 }
                 catch
                 {
@@ -127,7 +127,7 @@ namespace TordeTix.IO
                 // LoopTime
                 try
                 {
-                    LoopTime = (uint)Read(49179, DataTypes.DATATYPE_U_WORD);
+                    LoopTime = (uint)Read(49179, DataTypes.u32);
                 }
                 catch
                 {

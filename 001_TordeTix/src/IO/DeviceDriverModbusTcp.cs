@@ -71,7 +71,7 @@ namespace TordeTix.IO
         {
             // Same packing as the serial driver: high byte is major, low byte is minor. Each of
             // these reads opens its own connection.
-            ushort res = (ushort)Read(49119, DataTypes.DATATYPE_U_SHORT);
+            ushort res = (ushort)Read(49119, DataTypes.u16);
             return new Version(res >> 8, res & 0xff);
         }
 
@@ -81,7 +81,7 @@ namespace TordeTix.IO
         /// <returns></returns>
         public override uint ReadSerialNumber()
         {
-            return (uint)Read(49117, DataTypes.DATATYPE_U_WORD);
+            return (uint)Read(49117, DataTypes.u32);
         }
 
         /// <summary>
@@ -299,9 +299,9 @@ namespace TordeTix.IO
         /// </summary>
         public override void ResetDevice()
         {
-            // A single zero value as one U_SHORT register at 49102; a failure of Write is passed
+            // A single zero value as one u16 register at 49102; a failure of Write is passed
             // on.
-            Write(49102, DataTypes.DATATYPE_U_SHORT, 0);
+            Write(49102, DataTypes.u16, 0);
         }
 
         /// <summary>
@@ -310,7 +310,7 @@ namespace TordeTix.IO
         public override void SetFactorySettings()
         {
             // A single zero value at 49104, with the same failure handling as ResetDevice.
-            Write(49104, DataTypes.DATATYPE_U_SHORT, 0);
+            Write(49104, DataTypes.u16, 0);
         }
 
         /// <summary>
@@ -368,13 +368,13 @@ namespace TordeTix.IO
                         {
                             // On-time and loop-time failures are ignored and leave whatever value
                             // the properties held before.
-                            OnTime = (uint)Read(49180, DataTypes.DATATYPE_U_WORD);
+                            OnTime = (uint)Read(49180, DataTypes.u32);
                         }
                         catch
                         { }
                         try
                         {
-                            LoopTime = (uint)Read(49179, DataTypes.DATATYPE_U_WORD);
+                            LoopTime = (uint)Read(49179, DataTypes.u32);
                         }
                         catch
                         { }

@@ -95,14 +95,14 @@ namespace TordeTix.IO
         
         public override Version ReadSlaveVersion()
         {
-            ushort v = (ushort)Read((ushort)EepromReg.FirmwareVersion, DataTypes.UInt16);
+            ushort v = (ushort)Read((ushort)EepromReg.FirmwareVersion, DataTypes.u16);
             // The high byte is the major and the low byte the minor version; register value 0x0203
             // gives 2.3.
             return new Version(v >> 8, v & 0xff);
         }
         public override uint ReadSerialNumber()
         {
-            return (uint)Read((ushort)EepromReg.SerBinStart, DataTypes.UInt32);
+            return (uint)Read((ushort)EepromReg.SerBinStart, DataTypes.u32);
         }
         public override void Open()
         {
@@ -260,8 +260,8 @@ namespace TordeTix.IO
                         SerialNumber = ReadSerialNumber();
                         Oem = ReadString(49111, 12);
                         Oem = Oem.Split('\0')[0];
-                        try { OnTime = (uint)Read(49180, DataTypes.UInt32); } catch { }
-                        try { LoopTime = (uint)Read(49179, DataTypes.UInt32); } catch { }
+                        try { OnTime = (uint)Read(49180, DataTypes.u32); } catch { }
+                        try { LoopTime = (uint)Read(49179, DataTypes.u32); } catch { }
                     }
                 }
                 catch (Exception e) { Serilog.Log.Warning(e, nameof(Ping) + "()"); }

@@ -429,7 +429,7 @@ namespace TordeTix.IO
             // its own driver with no slave address set here, and any other protocol returns null.
             switch (serialSetting.Protocol)
             {
-                case CommunicationProtocol.Modbus:
+                case CommunicationProtocol.AdModbus:
                     driver = new DeviceDriverModbusRtu(port);
                     driver.SlaveAddress = XmlAppSettings.Instance.SlaveAddress;
                     break;

@@ -18,7 +18,7 @@ namespace TordeTix.Xml
     {       
         public XmlIp4ParNode(XmlNode x, IDeviceFile deviceFile) : base(x, deviceFile)
         {
-            DataType = DataTypes.Ip4;
+            DataType = DataTypes.ip4;
             TotalByteSize = 4;
             // This passes through the setter, but the attribute already holds this value, so
             // nothing is written, notified or run.

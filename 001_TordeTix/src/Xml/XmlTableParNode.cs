@@ -65,9 +65,9 @@ namespace TordeTix.Xml
 
 
         /// <summary>
-        /// The setter ignores null, so the F32 defaults stay if GetDataTypes returns null.
+        /// The setter ignores null, so the single defaults stay if GetDataTypes returns null.
         /// </summary>
-        private DataTypes[] dataType = { DataTypes.F32, DataTypes.F32 };
+        private DataTypes[] dataType = { DataTypes.single, DataTypes.single };
 
         public DataTypes[] DataType
         {

@@ -19,7 +19,7 @@ namespace TordeTix.Xml
         public XmlTimestampParNode(
             XmlNode x, IDeviceFile deviceFile) : base(x, deviceFile)
         {
-            DataType = DataTypes.TIMESTAMP;
+            DataType = DataTypes.timestamp;
             TotalByteSize = 4;
             Value = x.GetU32(XmlAttributeNames.Value, 0);
             Address = x.GetAddress(XmlAttributeNames.Address, 0);

@@ -1,6 +1,5 @@
 /*
- * The data types of device values and the protocols of the serial settings. Names the code uses
- * for one thing under two spellings share one value, so DataUtils' tables find both.
+ * The data types of device values and the protocols of the serial settings.
  */
 namespace MiveTra.Utils
 {
@@ -20,13 +19,6 @@ namespace MiveTra.Utils
         timestamp,
         ip4,
         datetime,
-        F32 = single,
-        Ip4 = ip4,
-        TIMESTAMP = timestamp,
-        UInt16 = u16,
-        DATATYPE_U_SHORT = u16,
-        UInt32 = u32,
-        DATATYPE_U_WORD = u32,
     }
 
     public enum CommunicationProtocol
@@ -34,7 +26,5 @@ namespace MiveTra.Utils
         AdModbus,
         AD232,
         Udp,
-        Modbus = AdModbus,
-        Ad232 = AD232,
     }
 }

@@ -25,7 +25,7 @@ namespace MiveTra.Xml
                         Protocol = CommunicationProtocol.AdModbus;
                         break;
                     case "ad232":
-                        Protocol = CommunicationProtocol.Ad232;
+                        Protocol = CommunicationProtocol.AD232;
                         break;
                     default:
                         Protocol = CommunicationProtocol.AdModbus;
