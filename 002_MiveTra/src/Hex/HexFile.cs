@@ -41,9 +41,9 @@ namespace MiveTra.Hex
                 }
                 AddRecord(i, record);
             }
-            HexRecord h2 = new HexRecord();
-            h2.RecordTyp = RecordTypes.EOFRecord;
-            Records.Add(h2);
+            HexRecord eof = new HexRecord();
+            eof.RecordTyp = RecordTypes.EOFRecord;
+            Records.Add(eof);
         }
 
         public void Save(string fileName)

@@ -71,16 +71,16 @@ namespace MiveTra.Net
 
         public static List<EndPointInfo> GetNetGatewayEndpoints()
         {
-            List<EndPointInfo> nfos = FindAllDevices();
-            nfos.RemoveAll(info => !info.Echo.Contains(SearchId));
-            return nfos;
+            List<EndPointInfo> endpoints = FindAllDevices();
+            endpoints.RemoveAll(info => !info.Echo.Contains(SearchId));
+            return endpoints;
         }
 
         public static List<EndPointInfo> GetAdDeviceEndpoints()
         {
-            List<EndPointInfo> nfos = FindAllDevices();
-            nfos.RemoveAll(info => info.Echo.Contains(SearchId));
-            return nfos;
+            List<EndPointInfo> endpoints = FindAllDevices();
+            endpoints.RemoveAll(info => info.Echo.Contains(SearchId));
+            return endpoints;
 
         }
 

@@ -13,13 +13,10 @@ namespace MiveTra.Net
 
             if (link.Length == hostLastModified.Length)
             {
-                if (link.Length == hostLastModified.Length)
+                updateList = new List<UpdateInfo>();
+                for (int i = 0; i < link.Length; i++)
                 {
-                    updateList = new List<UpdateInfo>();
-                    for (int i = 0; i < link.Length; i++)
-                    {
-                        updateList.Add(new UpdateInfo(link[i], hostLastModified[i], referencePath));
-                    }
+                    updateList.Add(new UpdateInfo(link[i], hostLastModified[i], referencePath));
                 }
             }
 
@@ -106,8 +103,7 @@ namespace MiveTra.Net
 
         public DateTime ToUtcDateTime(string dateTime)
         {
-            DateTime res = new DateTime(2011, 11, 11);
-            DateTime.TryParse(dateTime, null, DateTimeStyles.AdjustToUniversal, out res);
+            DateTime.TryParse(dateTime, null, DateTimeStyles.AdjustToUniversal, out DateTime res);
             return res;
         }
 

@@ -133,14 +133,14 @@ namespace MiveTra.Utils
         /// </summary>
         public static double ToDouble(string d)
         {
-            CultureInfo cultureEnUs = new CultureInfo("de", false);
-            return double.Parse(d, cultureEnUs);
+            CultureInfo cultureDe = new CultureInfo("de", false);
+            return double.Parse(d, cultureDe);
         }
 
         public static Single ToSingle(string d)
         {
-            CultureInfo cultureEnUs = new CultureInfo("de", false);
-            return Single.Parse(d, cultureEnUs);
+            CultureInfo cultureDe = new CultureInfo("de", false);
+            return Single.Parse(d, cultureDe);
         }
 
         /// <summary>

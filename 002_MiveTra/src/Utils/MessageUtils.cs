@@ -62,16 +62,16 @@ namespace MiveTra.Utils
         }
 
         /// <summary>
-        /// Lists the values of the public properties of the anonymous object passed as hack. A null
+        /// Lists the values of the public properties of the anonymous object passed as args. A null
         /// property value makes ToString throw, and only the outer message of ex is kept.
         /// </summary>
-        public static string BuildMessage(MethodBase methodbase, object hack, Exception ex)
+        public static string BuildMessage(MethodBase methodbase, object args, Exception ex)
         {
-            var p = hack.GetType().GetProperties();
+            var p = args.GetType().GetProperties();
             var lst = new System.Collections.Generic.List<string>();
             foreach (var pi in p)
             {
-                lst.Add(pi.GetValue(hack).ToString());
+                lst.Add(pi.GetValue(args).ToString());
             }
             var s = String.Join(", ", lst);
             return $"{methodbase.DeclaringType.Name}.{methodbase.Name}({s})\n" + $"{ex.Message}";

@@ -27,7 +27,7 @@ namespace MiveTra.Utils
                 return "";
             }
 
-            StringBuilder stringBuilder1 = new StringBuilder();
+            StringBuilder stringBuilder = new StringBuilder();
             foreach (ushort v in register)
             {
                 byte hi = (byte)(v >> 8);
@@ -37,15 +37,15 @@ namespace MiveTra.Utils
                 {
                     break;
                 }
-                stringBuilder1.Append(Convert.ToChar(hi));
+                stringBuilder.Append(Convert.ToChar(hi));
 
                 if(lo == 0)
                 {
                     break;
                 }
-                stringBuilder1.Append(Convert.ToChar(lo));
+                stringBuilder.Append(Convert.ToChar(lo));
             }
-            return stringBuilder1.ToString();
+            return stringBuilder.ToString();
         }
 
 
@@ -112,20 +112,20 @@ namespace MiveTra.Utils
                     return (double)GetDouble(register[0], register[1],
                         register[2], register[3]);
                 case DataTypes.u16:
-                    return (UInt16)register[0];
+                    return register[0];
                 case DataTypes.s16:
                     // The cast reinterprets the bits, so 0xFFFF reads as -1. s32 likewise turns
                     // 0xFFFFFFFF into -1.
                     return (Int16)register[0];
                 case DataTypes.u32:
                     // GetUInt32(0x0001, 0x0002) combines to 0x00010002, which is 65538.
-                    return (UInt32)GetUInt32(register[0], register[1]);
+                    return GetUInt32(register[0], register[1]);
                 case DataTypes.s32:
                     return (Int32)GetUInt32(register[0], register[1]);
                 case DataTypes.timestamp:
-                    return (UInt32)GetUInt32(register[0], register[1]);
+                    return GetUInt32(register[0], register[1]);
                 case DataTypes.ip4:
-                    return (UInt32)GetUInt32(register[0], register[1]);
+                    return GetUInt32(register[0], register[1]);
                 default:
                     // The registers are listed in the error text, for example "[1 2]".
                     string s = "[" + string.Join(" ", register) + "]";
@@ -262,15 +262,13 @@ namespace MiveTra.Utils
 
         public static double GetDouble(ushort b3, ushort b2, ushort b1, ushort b0)
         {
-            double d;
             // b3 is the most significant word, so register[0] goes in as b3 and its bytes end up
             // last in the little-endian array.
-            d = BitConverter.ToDouble(
+            return BitConverter.ToDouble(
                     BitConverter.GetBytes(b0).Concat(
                         BitConverter.GetBytes(b1)).Concat(
                             BitConverter.GetBytes(b2)).Concat(
                                 BitConverter.GetBytes(b3)).ToArray(), 0);
-            return d;
         }
 
 
