@@ -77,7 +77,7 @@ namespace TordeTix.IO
         {
             // The version is packed into one 16-bit register: the high byte is major and the low
             // byte is minor, e.g. 0x0203 gives 2.3.
-            ushort res = (ushort)Read(49119, DataTypes.u16);
+            ushort res = (ushort)Read((ushort)EepromReg.FirmwareVersion, DataTypes.u16);
             return new Version(res >> 8, res & 0xff);
         }
 
@@ -88,7 +88,7 @@ namespace TordeTix.IO
         public override uint ReadSerialNumber()
         {
             // Read returns a double; the cast to uint drops any fraction.
-            return (uint)Read(49117, DataTypes.u32);
+            return (uint)Read((ushort)EepromReg.SerBinStart, DataTypes.u32);
         }
 
         /// <summary>
@@ -338,7 +338,7 @@ namespace TordeTix.IO
                 try
                 {
                     // Fallback: six registers from 49105, i.e. 12 characters.
-                    return ModbusUtils.ConvertModbusRegistersToString(ModbusMaster.ReadHoldingRegisters(SlaveAddress, 49105, 6));
+                    return ModbusUtils.ConvertModbusRegistersToString(ModbusMaster.ReadHoldingRegisters(SlaveAddress, (ushort)EepromReg.SerStrStart, 6));
                 }
                 catch (Exception)
                 {
@@ -377,7 +377,7 @@ namespace TordeTix.IO
             // Same single zero register as CallBootLoader, sent to 49102. Nothing is read back,
             // and any reply left in the input buffer is discarded by the next ReadSlaveId17.
             RegisterCollection magic = new RegisterCollection(0);
-            WriteMultipleRegistersRequest request = new WriteMultipleRegistersRequest(SlaveAddress, 49102, magic);
+            WriteMultipleRegistersRequest request = new WriteMultipleRegistersRequest(SlaveAddress, (ushort)EepromReg.ResetDevice, magic);
             byte[] request_crc = ModbusUtility.CalculateCrc(request.MessageFrame);
             Port.Write(request.MessageFrame, 0, request.MessageFrame.Length);
             Port.Write(request_crc, 0, 2);
@@ -393,7 +393,7 @@ namespace TordeTix.IO
                 ushort[] magic = new ushort[]{ 0 };
                 // Unlike reset and bootloader, this goes through the master and waits for the
                 // reply; any failure, including a timeout, is swallowed.
-                ModbusMaster.WriteMultipleRegisters(SlaveAddress, 49104, magic);
+                ModbusMaster.WriteMultipleRegisters(SlaveAddress, (ushort)EepromReg.SetFactorySettings, magic);
             }
             catch
             {

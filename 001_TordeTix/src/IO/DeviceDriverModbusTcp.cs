@@ -71,7 +71,7 @@ namespace TordeTix.IO
         {
             // Same packing as the serial driver: high byte is major, low byte is minor. Each of
             // these reads opens its own connection.
-            ushort res = (ushort)Read(49119, DataTypes.u16);
+            ushort res = (ushort)Read((ushort)EepromReg.FirmwareVersion, DataTypes.u16);
             return new Version(res >> 8, res & 0xff);
         }
 
@@ -81,7 +81,7 @@ namespace TordeTix.IO
         /// <returns></returns>
         public override uint ReadSerialNumber()
         {
-            return (uint)Read(49117, DataTypes.u32);
+            return (uint)Read((ushort)EepromReg.SerBinStart, DataTypes.u32);
         }
 
         /// <summary>
@@ -281,7 +281,7 @@ namespace TordeTix.IO
         {
             // Twelve characters from 49105, the block the serial driver uses as its fallback; a
             // failure throws from ReadString, and Ping catches it.
-            return ReadString(49105, 12);
+            return ReadString((ushort)EepromReg.SerStrStart, 12);
         }
 
         /// <summary>
@@ -301,7 +301,7 @@ namespace TordeTix.IO
         {
             // A single zero value as one u16 register at 49102; a failure of Write is passed
             // on.
-            Write(49102, DataTypes.u16, 0);
+            Write((ushort)EepromReg.ResetDevice, DataTypes.u16, 0);
         }
 
         /// <summary>
@@ -310,7 +310,7 @@ namespace TordeTix.IO
         public override void SetFactorySettings()
         {
             // A single zero value at 49104, with the same failure handling as ResetDevice.
-            Write(49104, DataTypes.u16, 0);
+            Write((ushort)EepromReg.SetFactorySettings, DataTypes.u16, 0);
         }
 
         /// <summary>

@@ -450,8 +450,8 @@ namespace TordeTix.IO
         /// <returns></returns>
         public static IDeviceDriver CreateModbusIpDriver(EndPointInfo endPointInfo)
         {
-            // 502 is the standard Modbus TCP port; the driver writes it into the endpoint.
-            IDeviceDriver driver = new DeviceDriverModbusTcp(endPointInfo, 502);
+            // The standard Modbus TCP port; the driver writes it into the endpoint.
+            IDeviceDriver driver = new DeviceDriverModbusTcp(endPointInfo, EndPointInfo.ModbusTcpPort);
             driver.SlaveAddress = XmlAppSettings.Instance.SlaveAddress;
             return driver;
         }
