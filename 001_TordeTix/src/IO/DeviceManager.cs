@@ -144,7 +144,7 @@ namespace TordeTix.IO
                 // Reference comparison: assigning the same object again raises no PropertyChanged.
                 if (deviceFile != value)
                 {
-                    deviceFile = value as IDeviceFile;
+                    deviceFile = value;
                     OnPropertyChanged(nameof(DeviceFile));
                 }
             }
@@ -160,7 +160,7 @@ namespace TordeTix.IO
             {
                 if (deviceDriver != value)
                 {
-                    deviceDriver = value as IDeviceDriver;
+                    deviceDriver = value;
                     OnPropertyChanged(nameof(DeviceDriver));
                 }
             }
@@ -379,7 +379,7 @@ namespace TordeTix.IO
                 IDevice d = XmlHeaderFile.Instance.GetDeviceByFwId(driver.SlaveId);
                 xml = XmlHeaderFile.Instance.GetFullDeviceFilename(d?.FileId);
                 XmlDeviceFile info = new XmlDeviceFile(xml, d.Id);
-                if (CheckConnection(driver, (IDeviceFile)info))
+                if (CheckConnection(driver, info))
                 {
                     return info;
                 }

@@ -119,30 +119,30 @@ namespace TordeTix.Xml {
             get {
                 // The int value is narrowed with an unchecked cast, so only the low 16 bits
                 // survive; for example, 65537 becomes 1.
-                return (ushort)((ICheckParNode)XmlSettings.Check("setting_confirmation_message")).Value;
+                return (ushort)XmlSettings.Check("setting_confirmation_message").Value;
             }
             set {
-                ((ICheckParNode)XmlSettings.Check("setting_confirmation_message")).Value = (int)value;
+                XmlSettings.Check("setting_confirmation_message").Value = value;
                 OnPropertyChanged("ConfirmationMessage");
             }
         }
 
         public ushort InfoMessage {
             get {
-                return (ushort)((ICheckParNode)XmlSettings.Check("setting_info_message")).Value;
+                return (ushort)XmlSettings.Check("setting_info_message").Value;
             }
             set {
-                ((ICheckParNode)XmlSettings.Check("setting_info_message")).Value = (int)value;
+                XmlSettings.Check("setting_info_message").Value = value;
                 OnPropertyChanged("InfoMessage");
             }
         }
 
         public ushort DisplayOptions {
             get {
-                return (ushort)((ICheckParNode)XmlSettings.Check("setting_display_options")).Value;
+                return (ushort)XmlSettings.Check("setting_display_options").Value;
             }
             set {
-                ((ICheckParNode)XmlSettings.Check("setting_display_options")).Value = (int)value;
+                XmlSettings.Check("setting_display_options").Value = value;
                 OnPropertyChanged("DisplayOptions");
             }
         }
@@ -150,30 +150,30 @@ namespace TordeTix.Xml {
         public bool OnlineEdit {
             get {
                 // Only a stored 1 counts as true; 0, 2 or any other value reads as false.
-                return ((ICheckParNode)XmlSettings.Check("setting_online_edit")).Value == 1;
+                return XmlSettings.Check("setting_online_edit").Value == 1;
             }
             set {
-                ((ICheckParNode)XmlSettings.Check("setting_online_edit")).Value = value ? 1 : 0;
+                XmlSettings.Check("setting_online_edit").Value = value ? 1 : 0;
                 OnPropertyChanged("OnlineEdit");
             }
         }
 
         public bool ComPortUseAd232 {
             get {
-                return ((ICheckParNode)XmlSettings.Check("setting_communication_port_use_ad232")).Value == 1;
+                return XmlSettings.Check("setting_communication_port_use_ad232").Value == 1;
             }
             set {
-                ((ICheckParNode)XmlSettings.Check("setting_communication_port_use_ad232")).Value = value ? 1 : 0;
+                XmlSettings.Check("setting_communication_port_use_ad232").Value = value ? 1 : 0;
                 OnPropertyChanged("ComPortUseAd232");
             }
         }
 
         public bool ScanAllPorts {
             get {
-                return ((ICheckParNode)XmlSettings.Check("setting_scan_all_ports")).Value == 1;
+                return XmlSettings.Check("setting_scan_all_ports").Value == 1;
             }
             set {
-                ((ICheckParNode)XmlSettings.Check("setting_scan_all_ports")).Value = value ? 1 : 0;
+                XmlSettings.Check("setting_scan_all_ports").Value = value ? 1 : 0;
                 OnPropertyChanged("ScanAllPorts");
             }
         }
@@ -202,60 +202,60 @@ namespace TordeTix.Xml {
 
         public byte SlaveAddress {
             get {
-                return (byte)((IScalarParNode)XmlSettings.Scalar("setting_slave_address")).Value;
+                return (byte)XmlSettings.Scalar("setting_slave_address").Value;
             }
             set {
-                ((IScalarParNode)XmlSettings.Scalar("setting_slave_address")).Value = value;
+                XmlSettings.Scalar("setting_slave_address").Value = value;
                 OnPropertyChanged("SlaveAddress");
             }
         }
 
         public int IpSelection {
             get {
-                return ((IListParNode)XmlSettings.List("setting_ip_selection")).Value;
+                return XmlSettings.List("setting_ip_selection").Value;
             }
             set {
-                ((IListParNode)XmlSettings.List("setting_ip_selection")).Value = value;
+                XmlSettings.List("setting_ip_selection").Value = value;
                 OnPropertyChanged("IpSelection");
             }
         }
 
         public uint IpAddress {
             get {
-                return (uint)((IScalarParNode)XmlSettings.Scalar("setting_ipadress")).Value;
+                return (uint)XmlSettings.Scalar("setting_ipadress").Value;
             }
             set {
-                ((IScalarParNode)XmlSettings.Scalar("setting_ipadress")).Value = value;
+                XmlSettings.Scalar("setting_ipadress").Value = value;
                 OnPropertyChanged("IpAddress");
             }
         }
 
         public ushort IpPort {
             get {
-                return (ushort)((IScalarParNode)XmlSettings.Scalar("setting_ipport")).Value;
+                return (ushort)XmlSettings.Scalar("setting_ipport").Value;
             }
             set {
-                ((IScalarParNode)XmlSettings.Scalar("setting_ipport")).Value = value;
+                XmlSettings.Scalar("setting_ipport").Value = value;
                 OnPropertyChanged("IpPort");
             }
         }
 
         public int LoggingInterval {
             get {
-                return (int)((IScalarParNode)XmlSettings.Scalar("setting_logging_interval")).Value;
+                return (int)XmlSettings.Scalar("setting_logging_interval").Value;
             }
             set {
-                ((IScalarParNode)XmlSettings.Scalar("setting_logging_interval")).Value = value;
+                XmlSettings.Scalar("setting_logging_interval").Value = value;
                 OnPropertyChanged("LoggingInterval");
             }
         }
 
         public int SignalsGraphXaxis {
             get {
-                return ((IListParNode)XmlSettings.List("settings_signals_graph_xaxis")).Value;
+                return XmlSettings.List("settings_signals_graph_xaxis").Value;
             }
             set {
-                ((IListParNode)XmlSettings.List("settings_signals_graph_xaxis")).Value = value;
+                XmlSettings.List("settings_signals_graph_xaxis").Value = value;
                 OnPropertyChanged("SignalsGraphXaxis");
             }
         }

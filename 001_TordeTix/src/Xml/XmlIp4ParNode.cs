@@ -57,7 +57,7 @@ namespace TordeTix.Xml
 
         public string Format(UInt32 fromModel)
         {
-            byte[] bytes = new IPAddress((long)fromModel).GetAddressBytes();
+            byte[] bytes = new IPAddress(fromModel).GetAddressBytes();
             return string.Format("{0}.{1}.{2}.{3}", bytes[3], bytes[2], bytes[1], bytes[0]);
         }
 
