@@ -100,12 +100,12 @@ namespace TordeTix.Forms
 
         private void DeviceDriverFound(object sender, DeviceDriverEventArgs e)
         {
-            IDeviceDriver dev = e.DeviceDriver;
-            var FirmwareInfos = XmlHeaderFile.Instance.GetDeviceByFwId(dev.SlaveId);
-            string label = FirmwareInfos != null ? FirmwareInfos.Label : "Unbekannt";
+            IDeviceDriver driver = e.DeviceDriver;
+            var device = XmlHeaderFile.Instance.GetDeviceByFwId(driver.SlaveId);
+            string label = device != null ? device.Label : "Unbekannt";
 
             int rowIndex = 0;
-            switch (dev)
+            switch (driver)
             {
                 case DeviceDriverModbusTcp modbusTcp:
                     {
@@ -135,7 +135,7 @@ namespace TordeTix.Forms
 
                 case DeviceDriverModbusRtu modbusRtu:
                     {
-                        dev = modbusRtu;
+                        driver = modbusRtu;
                         rowIndex = dgvDevices.Rows.Add(
                             label,
                             modbusRtu.SlaveId,
@@ -151,7 +151,7 @@ namespace TordeTix.Forms
                     return;
             }
 
-            dgvDevices.Rows[rowIndex].Tag = dev;
+            dgvDevices.Rows[rowIndex].Tag = driver;
             dgvDevices.Focus();
         }
 

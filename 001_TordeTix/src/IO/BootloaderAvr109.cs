@@ -60,12 +60,12 @@ namespace TordeTix.IO
                 OnProcessStateChanged(this.ToString(), MiveTra.Events.ProcessType.Bootloader, MiveTra.Events.ProcessState.Start, pagecount);
 
                 OnInfo($"Gültige Geräte-ID gefunden: '{DeviceDriver.SlaveId}' in '{string.Join(";", fwid)}'.");
-                string boo = DeviceDriver.CallBootLoader();
-                OnInfo($"Bootloader aufrufen: '{boo}'.");
+                string bootecho = DeviceDriver.CallBootLoader();
+                OnInfo($"Bootloader aufrufen: '{bootecho}'.");
                 // The bootloader reply is split at ';' and its second field holds the serial
                 // settings for the bootloader session; a reply without a ';' throws
                 // IndexOutOfRangeException before the port is changed.
-                SerialSettings s = new SerialSettings(boo.Split(';')[1]) { ReadTimeout = 5000 };
+                SerialSettings s = new SerialSettings(bootecho.Split(';')[1]) { ReadTimeout = 5000 };
                 DeviceDriver.Port.SetupPort(s);
                 DeviceDriver.Open();
                 // Clears bytes still buffered from before the switch, so they are not taken as the
@@ -141,9 +141,9 @@ namespace TordeTix.IO
             bool isok = false;
             int pagecount = GetPageCount(hexdata.Length);
             OnProcessStateChanged($"{nameof(Verify)}()", ProcessType.Bootloader, ProcessState.Start, pagecount);
-            string boo = DeviceDriver.CallBootLoader();
+            string bootecho = DeviceDriver.CallBootLoader();
             hexdata = Hex.GetData(0, Hex.GetBytesToWrite());
-            SetupPort(boo);
+            SetupPort(bootecho);
             result = ReadFlash(hexdata.Length);
             if (result.Length >= hexdata.Length)
             {

@@ -394,18 +394,18 @@ namespace TordeTix.IO
                 var dev    = Context.DeviceFile;
                 var driver = Context.DeviceDriver;
                 // Get the firmware version
-                var bev = GetFirmwareInfoFromZip(zipFileName);
+                var firmwareInfo = GetFirmwareInfoFromZip(zipFileName);
                 // Show firmdata info
-                Context.OnInfo(bev.GetVerbose());
+                Context.OnInfo(firmwareInfo.GetVerbose());
                 // Ask for confirmation
                 string fwQuestion = string.Format(AppStrings.TemplateFirmwareUpdate, dev.Device.Label,
-                                                  driver.ReadSlaveVersion(), bev.CurrentRevision, bev.Name);
+                                                  driver.ReadSlaveVersion(), firmwareInfo.CurrentRevision, firmwareInfo.Name);
                 // Declining leaves the device untouched and returns normally.
                 if (MessageUtils.Warning(fwQuestion, true))
                 {
                     // Start the bootloader update process with the right bootloder from the update archive
-                    string fn = GetFileFromZip(zipFileName, bev.Name, PathSettings.DownloadPath);
-                    Context.CreateBootloader(fn, bev).Update(dev.Device.FwId);
+                    string fn = GetFileFromZip(zipFileName, firmwareInfo.Name, PathSettings.DownloadPath);
+                    Context.CreateBootloader(fn, firmwareInfo).Update(dev.Device.FwId);
                 }
             }
             catch (Exception e) { throw new Exception($"BootloaderFirmwareUpdate({zipFileName})", e); }

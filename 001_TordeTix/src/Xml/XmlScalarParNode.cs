@@ -92,10 +92,10 @@ namespace TordeTix.Xml
         {
             try
             {
-                Double val1 = Convert.ToDouble(fromModel);
+                Double value = Convert.ToDouble(fromModel);
                 string formatString = DataUtils.GetFormatString(Factor);
-                val1 /= Factor;
-                return val1.ToString(formatString);
+                value /= Factor;
+                return value.ToString(formatString);
             }
             catch (Exception)
             {
@@ -111,10 +111,10 @@ namespace TordeTix.Xml
         {
             try
             {
-                Double val1 = Convert.ToDouble(Value);
+                Double value = Convert.ToDouble(Value);
                 string formatString = DataUtils.GetFormatString(Factor);
-                val1 /= Factor;
-                return val1.ToString(formatString);
+                value /= Factor;
+                return value.ToString(formatString);
             }
             catch (Exception)
             {
@@ -134,12 +134,12 @@ namespace TordeTix.Xml
             try
             {
                 fromGui = fromGui.Replace('.', ',');
-                double val1 = double.Parse(fromGui, new CultureInfo("de", false));
-                val1 *= Factor;
-                val1 = DataUtils.AdjustType(val1, DataType);
-                if (val1 > Max || val1 < Min)
+                double value = double.Parse(fromGui, new CultureInfo("de", false));
+                value *= Factor;
+                value = DataUtils.AdjustType(value, DataType);
+                if (value > Max || value < Min)
                     throw new ArgumentOutOfRangeException();
-                return val1;
+                return value;
             }
             catch (Exception)
             {

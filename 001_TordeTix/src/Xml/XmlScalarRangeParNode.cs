@@ -156,10 +156,10 @@ namespace TordeTix.Xml
         {
             try
             {
-                Double val1 = Convert.ToDouble(fromModel);
+                Double value = Convert.ToDouble(fromModel);
                 string formatString = DataUtils.GetFormatString(Factor);
-                val1 /= Factor;
-                return val1.ToString(formatString);
+                value /= Factor;
+                return value.ToString(formatString);
             }
             catch (Exception)
             {
@@ -172,12 +172,12 @@ namespace TordeTix.Xml
             try
             {
                 fromGui = fromGui.Replace('.', ',');
-                double val1 = double.Parse(fromGui, new CultureInfo("de", false));
-                val1 *= Factor;
-                val1 = DataUtils.AdjustType(val1, DataType);
-                if (val1 > Max || val1 < Min)
+                double value = double.Parse(fromGui, new CultureInfo("de", false));
+                value *= Factor;
+                value = DataUtils.AdjustType(value, DataType);
+                if (value > Max || value < Min)
                     throw new ArgumentOutOfRangeException();
-                return val1;
+                return value;
             }
             catch (Exception)
             {

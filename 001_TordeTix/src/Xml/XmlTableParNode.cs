@@ -160,10 +160,10 @@ namespace TordeTix.Xml
         {
             try
             {
-                Double val1 = Convert.ToDouble(fromModel);
+                Double value = Convert.ToDouble(fromModel);
                 string formatString = DataUtils.GetFormatString(Factor[col]);
-                val1 /= Factor[col];
-                return val1.ToString(formatString);
+                value /= Factor[col];
+                return value.ToString(formatString);
             }
             catch (Exception)
             {
@@ -181,12 +181,12 @@ namespace TordeTix.Xml
             try
             {
                 fromGui = fromGui.Replace('.', ',');
-                double val1 = double.Parse(fromGui, new CultureInfo("de", false));
-                val1 *= Factor[col];
-                val1 = DataUtils.AdjustType(val1, DataType[col]);
-                if (val1 > Max[col] || val1 < Min[col])
+                double value = double.Parse(fromGui, new CultureInfo("de", false));
+                value *= Factor[col];
+                value = DataUtils.AdjustType(value, DataType[col]);
+                if (value > Max[col] || value < Min[col])
                     throw new ArgumentOutOfRangeException();
-                return val1;
+                return value;
             }
             catch (Exception)
             {
