@@ -65,14 +65,7 @@ namespace TordeTix.Forms
 		#region DeviceManager_StateChanged
 		void DeviceManager_StateChanged(object sender, TransitionEventArgs e)
 		{
-			var dataContent = tabControl1.TabPages[0].Controls[0];
-			var functionContent = tabControl1.TabPages[1].Controls[0];
-			var signalContent = tabControl1.TabPages[2].Controls[0];
-			var doctContent = tabControl1.TabPages[3].Controls[0];
-
-			var t = e.Transition;
-			var to = t.To;
-			switch (to)
+			switch (e.Transition.To)
 			{
 				case DeviceManagerStateStart st:
 					break;
