@@ -274,12 +274,6 @@ namespace TordeTix.Forms
 
         private UpdateStates CheckVersions(Version slave, Version available)
         {
-            // slave.CompareTo()
-            // -1 .. slave is predecessor of available
-            // 0 .. slave is equal to available
-            // 1 .. slave succeeds available
-            int cnt = slave?.CompareTo(available) ?? 0;
-
             if ((slave == null) || (available == null))
             {
                 return UpdateStates.Undefined;
